@@ -23,7 +23,7 @@ namespace Lantenia.Common.LanguageHandling
     {
       // Swedish is always returned for a Swedish request.
       CultureInfo cultureSwedish = CultureInfo.CreateSpecificCulture("sv-se");
-      if (language == LanguageEnum.Swedish)
+      if (language == LanguageEnum.SE)
       {
           return cultureSwedish;
       }

@@ -32,6 +32,7 @@ namespace Localization
 		#region Get compressed string
 		internal static string LookupString(int index)
 		{
+			if (poolBytes == null) return index.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			int length = 0;
 			if((poolBytes[index] & (0x80)) == 0)
 			{

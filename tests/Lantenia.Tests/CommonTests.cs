@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.IO;
+using Lantenia.Common.Controllers;
+using Lantenia.Common.IO;
+using Lantenia.Common.LanguageHandling;
+using Xunit;
+
+namespace Lantenia.Tests
+{
+    public class CommonTests
+    {
+        [Fact]
+        public void SwedishChoiceGivesSwedishCulture()
+        {
+            // The language dialog offers DK and SE; SE must start the program in sv-SE.
+            Assert.Equal("sv-SE", LanguageHelpers.GetCultureInfo(LanguageEnum.SE).Name);
+        }
+
+        [Fact]
+        public void OpenDialogFilterListsEveryExtension()
+        {
+            var filter = new FileSelectionFilter("Shape", new List<string> { "shp,shape", "dbf" });
+            Assert.Equal("Shape (*.shp;*.shape;*.dbf)|*.shp;*.shape;*.dbf", filter.Filter);
+            Assert.Equal("Excel (*.xlsx)|*.xlsx", FileSelectionFilterFactory.CreateFilter(FilterType.ExcelOnly));
+        }
+
+        [Fact]
+        public void ControllerKeepsFolderOfChosenFileOnly()
+        {
+            var view = new FakeView { Dir = "start", Answer = Path.Combine("data", "out", "a.xlsx") };
+            var controller = new FileDialogController(view);
+            Assert.Equal(view.Answer, controller.GetFileName());
+            Assert.Equal(Path.Combine("data", "out"), view.Dir);
+
+            view.Answer = null;
+            Assert.Null(controller.GetFileName());
+            Assert.Equal(Path.Combine("data", "out"), view.Dir);
+        }
+
+        private class FakeView : IFileDialogView
+        {
+            public string Answer;
+            public string Title { get; set; }
+            public string DefaultFileName { get; set; }
+            public string DefaultExtension { get; set; }
+            public IList<string> Filters { get; set; }
+            public DialogType DlgType { get; set; }
+            public string Dir { get; set; }
+            public FileDialogEventArgs FileDialogEventArgs { get; set; }
+            public string GetFileName() { return Answer; }
+        }
+    }
+}
