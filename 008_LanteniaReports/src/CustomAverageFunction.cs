@@ -6,6 +6,8 @@ namespace Lantenia.Reports
     public enum CustomAverageFunction {
         None,
         AreaWeighted,
-        ValueAndAreaWeigted
+        ValueAndAreaWeigted,
+        Mean,
+        Median
     }
 }

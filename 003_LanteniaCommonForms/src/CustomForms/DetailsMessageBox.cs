@@ -14,6 +14,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Lantenia.Common.MessageHelpers;
+using MessageButtons = Lantenia.Common.MessageHelpers.MessageType;
 
 namespace Lantenia.Common.Forms.CustomForms
 {

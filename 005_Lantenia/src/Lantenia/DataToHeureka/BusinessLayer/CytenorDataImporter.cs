@@ -24,8 +24,6 @@ namespace Lantenia.DataToHeureka.BusinessLayer
             CreateSession();
         }
 
-        public override event EventHandler<ProgressChangedEventArgs> OnProgressChanged;
-        public override event EventHandler<MessageEventArgs> OnMessage;
         public Session Session => _session;
 
         public Session CreateSession()
@@ -65,7 +63,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                 if (_session == null || !_session.IsConnected)
                     CreateSession();
                 XPQuery<pcskFAST> xpQuery1 = _session.Query<pcskFAST>();
-                XPQuery<pcskAVD> xpQuery2 = _session.Query<pcskAVD>();
+                XPQuery<ForestStand> xpQuery2 = _session.Query<ForestStand>();
                 // Stand and geometry queries share this AGOSLAG == 1 filter, so geometries are
                 // read only for the same set of stands.
                 var source = xpQuery2.Where(c => c.AGOSLAG == 1);

@@ -13,10 +13,6 @@ namespace Lantenia.DataToHeureka.BusinessLayer
     {
         #region Public Fields
 
-        public event EventHandler<System.ComponentModel.ProgressChangedEventArgs> OnProgressChanged;
-
-        public event EventHandler<MessageEventArgs> OnMessage;
-
 
 
         #endregion Public Fields

@@ -112,9 +112,8 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                 // FileMode.Create overwrites an existing file.
                 using (var sw = new StreamWriter(new FileStream(fileName, FileMode.Create, FileAccess.Write), swedishCodeEncoding))
                 {
-                    // The header ends with a comma after the last column name, while data rows end
-                    // without a separator.
-                    string firstLine = $@"ar_lan;ar_foretag;objektnr;layer;register;inv_datum;x;y;areal_xls;total_areal;imp_areal;nc_areal;meanage;g;n;dgv;dg;v;height;hgclass;mc;sibonitetstracdslag;fsi;si;fsih;fsih_obj;bottomlayer;soilmoisture;soilwater;soiltexture;peat;ditch;lat;altitude;terreng_grundformhallanden;terreng_ystruktur;terreng_lutning;regenclass1;regenyear_clear;regenyear_thin;regenyear_fertilisation;regenyear_regeneration;regenmethod;regenspecies;breeded;terrain_road_slope;terrain_transport_distance;prop_t;prop_g;prop_l;prop_as;prop_bjb;prop_o;prop_cp;prop_bf;prop_ba;prop_e;dgv_t;dgv_g;dgv_l;dgv_as;dgv_bjb;dgv_o;dgv_cp;dgv_bf;dgv_ba;dgv_e;h_t;h_g;h_l;h_as;h_bjb;h_o;h_cp;h_bf;h_ba;h_e;dead_wood_tot;dead_wood_dc1;dead_wood_dc2;dec_wood_dc3;dead_wood_dc4;dead_wood_dc5;age_parent_stand;set_aside;user_1;user_2;user_3;user_4;user_5;user_6;user_7;user_8;user_9;user_10;county;note;install;histstratum;objstratum;histaredl_r1;objaredl_r1;meanheightcalc,";
+                    // One column name per field of the data rows below, in the same order.
+                    string firstLine = $@"ar_lan;ar_foretag;objektnr;layer;register;inv_datum;x;y;areal_xls;total_areal;imp_areal;nc_areal;meanage;g;n;dgv;dg;v;height;hgclass;mc;bluetargetclass;sibonitetstracdslag;fsi;si;fsih;fsih_obj;bottomlayer;soilmoisture;soilwater;soiltexture;peat;ditch;lat;altitude;terreng_grundformhallanden;terreng_ystruktur;terreng_lutning;regenclass1;regenyear_clear;regenyear_thin;regenyear_fertilisation;regenyear_regeneration;regenmethod;regenspecies;breeded;terrain_road_slope;terrain_transport_distance;prop_t;prop_g;prop_l;prop_as;prop_bjb;prop_o;prop_cp;prop_bf;prop_ba;prop_e;dgv_t;dgv_g;dgv_l;dgv_as;dgv_bjb;dgv_o;dgv_cp;dgv_bf;dgv_ba;dgv_e;h_t;h_g;h_l;h_as;h_bjb;h_o;h_cp;h_bf;h_ba;h_e;dead_wood_tot;dead_wood_dc1;dead_wood_dc2;dec_wood_dc3;dead_wood_dc4;dead_wood_dc5;age_parent_stand;set_aside;user_1;user_2;user_3;user_4;user_5;user_6;user_7;user_8;user_9;user_10;county;note;histstratum;objstratum;objaredl_r1;meanheightcalc";
                     sw.WriteLine(firstLine);
 
                     foreach (var standRecordEntry in StandRecords)
@@ -336,9 +335,9 @@ namespace Lantenia.DataToHeureka.BusinessLayer
         /// </summary>
         public IList<AggegateStandRecord> CreateSummary2(bool stratifiedSample = false)
         {
-            // The stratifiedSample flag selects which area is summed; the mapping runs opposite to
-            // the parameter name, so check callers before changing it.
-            Func<StandRecord, double> saggregateFunction = sr => stratifiedSample ? sr.ProdArea : sr.ReprProdArea;
+            // The stratifiedSample flag selects which area is summed: the area each sampled stand
+            // represents, or else the stand's own productive area.
+            Func<StandRecord, double> saggregateFunction = sr => stratifiedSample ? sr.ReprProdArea : sr.ProdArea;
             // A null layer counts as 0, so unlayered stands are included along with layer 0 and 1.
             var query = StandRecords.Values.Where(sr => sr.Layer.GetValueOrDefault() <= 1)
                 .GroupBy(sr => new { sr.AgeClass, sr.AreaLevel2, sr.Huggningklass, sr.Malklass })

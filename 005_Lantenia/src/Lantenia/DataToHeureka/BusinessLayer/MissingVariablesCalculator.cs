@@ -73,8 +73,8 @@ namespace Lantenia.DataToHeureka.BusinessLayer
             _stand = standToRun;
             // Captured before any diameter is derived or cleared, so the MeanDiameterSetToZero
             // flags in CalculateBasalArea reflect the input diameters only.
-            _vgvPositive = standToRun.Dg > 0 ||
-                           standToRun.Dgv > 0;
+            _vgvPositive = standToRun.MeanDiameter > 0 ||
+                           standToRun.QuadraticMeanDiameter > 0;
             // Must run before the height and basal area steps, which read the corrected site index
             // fields and the normalised SiteIndexSpecies.
             SetSiteIndexVariables();
@@ -86,7 +86,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
             {
                 // Null V or G compares false here, so a missing volume or basal area alone does
                 // not cause the skip. Only a known small value or an age under 40 does.
-                if (standToRun.MeanAge < 40 || (standToRun.V < 5 || standToRun.G < 1))
+                if (standToRun.MeanAge < 40 || (standToRun.StandingVolume < 5 || standToRun.BasalArea < 1))
                 {
                     standToRun.IgnoreFromCsvExport = true;
                     standToRun.DataErrorCode |= DataValidationCode.OverStoreyLayerWithoutReliableData_Skip;
@@ -96,19 +96,19 @@ namespace Lantenia.DataToHeureka.BusinessLayer
             if ((standToRun.Layer ?? 0) <= 1)
             {
                 if (standToRun.MeanAge > 0 &&
-                    ((standToRun.V ?? 0) <= 0 && (standToRun.G ?? 0) <= 0) &&
+                    ((standToRun.StandingVolume ?? 0) <= 0 && (standToRun.BasalArea ?? 0) <= 0) &&
                     standToRun.SiteIndex > 0)
                 {
                     // Site index is clamped to 10..36 and age is capped at 100. For example, SI 24
                     // and age 60 give 0.1224918*24*60 = 176.4. SI 40 and age 120 give
                     // 0.1224918*36*100 = 441.0.
-                    standToRun.V = 0.1224918*Math.Min(36f, Math.Max(standToRun.SiteIndex, 10f))*
+                    standToRun.StandingVolume = 0.1224918*Math.Min(36f, Math.Max(standToRun.SiteIndex, 10f))*
                                    Math.Min(100, (standToRun.MeanAge));
                     standToRun.DataAdjusted |= DataAdjustedInfoCode.VolumeAssignedFromAgeAndSiteIndex;
                     standToRun.DataErrorCode |= DataValidationCode.ErrorAgePositiveButNoTreeLayer;
                 }
-                else if (standToRun.MeanAge >= 50 && (standToRun.G ?? 0) <= 0 &&
-                         ((standToRun.N ?? 0) <= 0 && (standToRun.V ?? 0) <= 0))
+                else if (standToRun.MeanAge >= 50 && (standToRun.BasalArea ?? 0) <= 0 &&
+                         ((standToRun.StemCount ?? 0) <= 0 && (standToRun.StandingVolume ?? 0) <= 0))
                 {
                     // An old stand with no basal area, stems or volume is reset to bare land. The
                     // rest of the calculation is skipped.
@@ -123,7 +123,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
             }
             // Null values compare false, so only a known positive value with no age triggers the
             // reset.
-            if (standToRun.MeanAge <= 0 && (standToRun.V > 0 || standToRun.G > 0 || standToRun.Dgv > 0 || standToRun.N > 0))
+            if (standToRun.MeanAge <= 0 && (standToRun.StandingVolume > 0 || standToRun.BasalArea > 0 || standToRun.QuadraticMeanDiameter > 0 || standToRun.StemCount > 0))
             {
                 standToRun.DataErrorCode |= DataValidationCode.ErrorAgeZeroButTreeLayer;
                 standToRun.ResetToBareLand();
@@ -132,10 +132,10 @@ namespace Lantenia.DataToHeureka.BusinessLayer
 
             if (standToRun.Huggningklass == HuggningklassEnum.K2)
             {
-                if ((standToRun.N ?? 0) <= 0)
+                if ((standToRun.StemCount ?? 0) <= 0)
                 {
                     // Without a stem count, this class defaults to 2500 stems.
-                    standToRun.N = 2500;
+                    standToRun.StemCount = 2500;
                     standToRun.DataAdjusted |= DataAdjustedInfoCode.StemsCalculated;
                 }
             }
@@ -152,30 +152,30 @@ namespace Lantenia.DataToHeureka.BusinessLayer
             }
             
             // Dgv is taken as 1.1 * Dg. For example, Dgv 22 gives Dg 20.
-            if ((standToRun.Dg ?? 0) < float.Epsilon && standToRun.Dgv > 0)
+            if ((standToRun.MeanDiameter ?? 0) < float.Epsilon && standToRun.QuadraticMeanDiameter > 0)
             {
                 // Assume Dgv = 1.1 * Dg
-                standToRun.Dg = standToRun.Dgv / 1.1;
+                standToRun.MeanDiameter = standToRun.QuadraticMeanDiameter / 1.1;
                 standToRun.DataAdjusted |= DataAdjustedInfoCode.DgCalculated;
             }
-            else if ((standToRun.Dgv ?? 0) < float.Epsilon && standToRun.Dg > 0)
+            else if ((standToRun.QuadraticMeanDiameter ?? 0) < float.Epsilon && standToRun.MeanDiameter > 0)
             {
-                standToRun.Dgv = 1.1 * standToRun.Dg;
+                standToRun.QuadraticMeanDiameter = 1.1 * standToRun.MeanDiameter;
                 standToRun.DataAdjusted |= DataAdjustedInfoCode.DgvCalculated;
             }
 
-            bool stemsMissing = (standToRun.N ?? 0) <= 0;
-            bool diameterPositive = standToRun.Dg > 0 || standToRun.Dgv > 0;
-            Double g = standToRun.G ?? 0.0; // The basal area we use for the calculations
+            bool stemsMissing = (standToRun.StemCount ?? 0) <= 0;
+            bool diameterPositive = standToRun.MeanDiameter > 0 || standToRun.QuadraticMeanDiameter > 0;
+            Double g = standToRun.BasalArea ?? 0.0; // The basal area we use for the calculations
             if (diameterPositive && stemsMissing && g > 0)
             {
                 // N = 4G/(π·Dg²)·10000, with G per hectare and Dg in cm. For example, G 20 and Dg
                 // 20 give 636.6, which rounds to 637 stems.
-                if (standToRun.Dg > 0)
+                if (standToRun.MeanDiameter > 0)
                 {
                     // Calculate N from G and Dg
-                    standToRun.N = (int) Math.Round(
-                        ((4*g)/(standToRun.Dg.Value*standToRun.Dg.Value)/System.Math.PI)*10000,
+                    standToRun.StemCount = (int) Math.Round(
+                        ((4*g)/(standToRun.MeanDiameter.Value*standToRun.MeanDiameter.Value)/System.Math.PI)*10000,
                             MidpointRounding.ToEven);
                     standToRun.DataAdjusted |= DataAdjustedInfoCode.StemsCalculated;
                 }
@@ -183,10 +183,10 @@ namespace Lantenia.DataToHeureka.BusinessLayer
 
             // A Dgv under 3 clears both diameters. A stem count already derived from them above is
             // kept.
-            if (standToRun.Dgv > 0 && standToRun.Dgv < 3)
+            if (standToRun.QuadraticMeanDiameter > 0 && standToRun.QuadraticMeanDiameter < 3)
             {
-                standToRun.Dg = 0;
-                standToRun.Dgv = 0;
+                standToRun.MeanDiameter = 0;
+                standToRun.QuadraticMeanDiameter = 0;
                 diameterPositive = false;
                 standToRun.DataAdjusted |= DataAdjustedInfoCode.MeanDiameterSetToZero;
             }
@@ -194,8 +194,8 @@ namespace Lantenia.DataToHeureka.BusinessLayer
             {
                 // This sets 100 stems and G = N·π·Dg²/4/10000. For example, Dg 30 gives 7.07. Dg
                 // is set at this point, because a Dgv-only stand got Dg from the step above.
-                standToRun.N = 100;
-                standToRun.G = standToRun.N * (standToRun.Dg * standToRun.Dg * Math.PI * 0.25) / 10000.0;
+                standToRun.StemCount = 100;
+                standToRun.BasalArea = standToRun.StemCount * (standToRun.MeanDiameter * standToRun.MeanDiameter * Math.PI * 0.25) / 10000.0;
                 standToRun.DataAdjusted |= DataAdjustedInfoCode.StemsCalculated;
                 standToRun.DataAdjusted |= DataAdjustedInfoCode.BasalAreaCalculated;
             }
@@ -207,17 +207,17 @@ namespace Lantenia.DataToHeureka.BusinessLayer
             CalculateMeanDiameter(standToRun);
 
             // Recalculate stems from G and Dg
-            if ((standToRun.Dg ?? 0) > 0 && (standToRun.G ?? 0) > 0)
+            if ((standToRun.MeanDiameter ?? 0) > 0 && (standToRun.BasalArea ?? 0) > 0)
             {
                 // N is recomputed from the final G and Dg, so it is consistent with them and
                 // overrides the earlier estimates.
                 var stems =
                     (int)
                         Math.Round(
-                        ((4*(standToRun.G ?? 0))/((standToRun.Dg ?? 0)*(standToRun.Dg ?? 0))/Math.PI)*10000, 0);
-                if (Math.Abs(stems - (standToRun.N ?? 0)) > 0.001)
+                        ((4*(standToRun.BasalArea ?? 0))/((standToRun.MeanDiameter ?? 0)*(standToRun.MeanDiameter ?? 0))/Math.PI)*10000, 0);
+                if (Math.Abs(stems - (standToRun.StemCount ?? 0)) > 0.001)
                 {
-                    standToRun.N = stems;
+                    standToRun.StemCount = stems;
                     standToRun.DataAdjusted |= DataAdjustedInfoCode.StemsCalculated;
                 }
             }
@@ -226,27 +226,27 @@ namespace Lantenia.DataToHeureka.BusinessLayer
             // PATCH: tog bort decimaler i indata. Kan fortfarande vara decimaler från G eller 
             // V beräkningarna ovan
             //
-            if (standToRun.Dgv > 0)
+            if (standToRun.QuadraticMeanDiameter > 0)
             {
                 // Rounding to one decimal comes after all derivations, so intermediate results
                 // keep full precision.
-                standToRun.Dgv = Math.Round((standToRun.Dgv ?? 0), 1);
+                standToRun.QuadraticMeanDiameter = Math.Round((standToRun.QuadraticMeanDiameter ?? 0), 1);
             }
-            if ((standToRun.Dg ?? 0) > 0)
+            if ((standToRun.MeanDiameter ?? 0) > 0)
             {
-                standToRun.Dg = Math.Round((standToRun.Dg ?? 0), 1);
+                standToRun.MeanDiameter = Math.Round((standToRun.MeanDiameter ?? 0), 1);
             }
-            if ((standToRun.G ?? 0) > 0)
+            if ((standToRun.BasalArea ?? 0) > 0)
             {
-                standToRun.G = Math.Round((standToRun.G ?? 0), 1);
+                standToRun.BasalArea = Math.Round((standToRun.BasalArea ?? 0), 1);
             }
             if (standToRun.MeanHeight > 0)
             {
                 standToRun.MeanHeight = Math.Round((standToRun.MeanHeight ?? 0), 1);
             }
-            if (standToRun.V > 0)
+            if (standToRun.StandingVolume > 0)
             {
-                standToRun.V = Math.Round((standToRun.V ?? 0), 1);
+                standToRun.StandingVolume = Math.Round((standToRun.StandingVolume ?? 0), 1);
             }
 
             //
@@ -388,7 +388,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
         {
             double bh, v, h50, d, dgv, sib;
             double tMaxHeight = Math.Min(calculateStand.MeanHeight ?? 0, 40);
-            double vVal = calculateStand.V ?? 0;
+            double vVal = calculateStand.StandingVolume ?? 0;
             // The higher of the converted and management site index drives the curve-based
             // branches.
             double siMax = Math.Max(_siteIndex, _siteIndex_CorrIndicies);
@@ -475,10 +475,10 @@ namespace Lantenia.DataToHeureka.BusinessLayer
         {
             double bh, v, si, g, dgv;
             bh = standRecord.MeanHeight ?? 0;
-            v = standRecord.V ?? 0;
+            v = standRecord.StandingVolume ?? 0;
             si = _siteIndex;
-            g = standRecord.G ?? 0;
-            dgv = standRecord.Dgv ?? 0;
+            g = standRecord.BasalArea ?? 0;
+            dgv = standRecord.QuadraticMeanDiameter ?? 0;
 
 
             // Linear transforms
@@ -491,7 +491,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                 || (standRecord.MeanHeight > 0 && standRecord.MeanHeight < 7))
             {
                 // Nollställ G, Dg, Dgv
-                if (standRecord.G > 0)
+                if (standRecord.BasalArea > 0)
                 {
                     standRecord.DataAdjusted |= DataAdjustedInfoCode.BasalAreaSetToZero;
                 }
@@ -499,16 +499,16 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                 {
                     standRecord.DataAdjusted |= DataAdjustedInfoCode.MeanDiameterSetToZero;
                 }
-                standRecord.G = null;
-                standRecord.Dg = null;
-                standRecord.Dgv = null;
+                standRecord.BasalArea = null;
+                standRecord.MeanDiameter = null;
+                standRecord.QuadraticMeanDiameter = null;
                 return;
             }
 
             // R2 is promoted when the stand is taller than 7 m and G is over 5. The R2 check below
             // then no longer applies.
             if (standRecord.Huggningklass == HuggningklassEnum.R2 &&
-                (standRecord.MeanHeight > 7 && standRecord.G > 5))
+                (standRecord.MeanHeight > 7 && standRecord.BasalArea > 5))
             {
                 // R2 to G1
                 standRecord.Huggningklass = HuggningklassEnum.G1;
@@ -522,7 +522,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                     if (standRecord.Huggningklass == HuggningklassEnum.R2)
                     {
                         // Nollställ G, Dg, Dgv
-                        if (standRecord.G > 0)
+                        if (standRecord.BasalArea > 0)
                         {
                             standRecord.DataAdjusted |= DataAdjustedInfoCode.BasalAreaSetToZero;
                         }
@@ -530,7 +530,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                         {
                             standRecord.DataAdjusted |= DataAdjustedInfoCode.MeanDiameterSetToZero;
                         }
-                        standRecord.G = standRecord.Dg = standRecord.Dgv = null;
+                        standRecord.BasalArea = standRecord.MeanDiameter = standRecord.QuadraticMeanDiameter = null;
                         // Height will then be set to 7
                         if ((standRecord.MeanHeight ?? 0) >= 7)
                         {
@@ -555,7 +555,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                     {
                         // This is a regression on volume, site index, Dgv, age and latitude. It
                         // needs dgv > 0 for Log(dgv) and si > 0 for lat/si, both guarded above.
-                        standRecord.G = 5.2300210401 +
+                        standRecord.BasalArea = 5.2300210401 +
                                         0.0108536915*v +
                                         0.1649518717*si +
                                         0.4651460348*dgv +
@@ -584,7 +584,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
             { 
                 // Example: V 200, height 20, pine 0.5 and spruce 0.5 give 6.62 + 17.23 - 0.79 -
                 // 1.21 = 21.85.
-                standRecord.G = 0.033078 * v + 1.7227783 * v / useHeight - 0.0078903 * v * standRecord.PropPine -
+                standRecord.BasalArea = 0.033078 * v + 1.7227783 * v / useHeight - 0.0078903 * v * standRecord.PropPine -
                                0.0120712 * v * standRecord.PropSpruce;
                 standRecord.DataAdjusted |= DataAdjustedInfoCode.BasalAreaCalculated;
             }
@@ -592,7 +592,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
 
         private void CalculateStems(StandRecord calcStand)
         {
-            var n = calcStand.N ?? 0;
+            var n = calcStand.StemCount ?? 0;
 
             // An age of zero always forces N to 0 and flags it if a stem count was given.
             if (Math.Abs(calcStand.MeanAge) < float.Epsilon)
@@ -601,32 +601,32 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                 {
                     calcStand.DataAdjusted |= DataAdjustedInfoCode.StemsSetToZero;
                 }
-                calcStand.N = 0;
+                calcStand.StemCount = 0;
                 return;
             }
-            if (calcStand.MeanAge > 0 && (calcStand.N == null || calcStand.N == 0))
+            if (calcStand.MeanAge > 0 && (calcStand.StemCount == null || calcStand.StemCount == 0))
             {
                 // N = 500 + 6000/(1 + e^((age-20)·0.045)), truncated by the int cast. For example,
                 // age 20 gives 3500 and age 60 gives about 1351.
-                calcStand.N = (int) (500 + 6000/(1 + Math.Exp((calcStand.MeanAge - 20)*0.045)));
+                calcStand.StemCount = (int) (500 + 6000/(1 + Math.Exp((calcStand.MeanAge - 20)*0.045)));
                 calcStand.DataAdjusted |= DataAdjustedInfoCode.StemsCalculated;
             }
 
             // Above age 50, a stem count more than twice that curve is replaced by the curve
             // value.
-            if (calcStand.MeanAge > 50 && ((double) (calcStand.N ?? 0)) > 2*(500 + 6000/(1 + Math.Exp((calcStand.MeanAge - 20)*0.045))))
+            if (calcStand.MeanAge > 50 && ((double) (calcStand.StemCount ?? 0)) > 2*(500 + 6000/(1 + Math.Exp((calcStand.MeanAge - 20)*0.045))))
             {
-                calcStand.N = (int) (500 + 6000/(1 + Math.Exp((calcStand.MeanAge - 20)*0.045)));
+                calcStand.StemCount = (int) (500 + 6000/(1 + Math.Exp((calcStand.MeanAge - 20)*0.045)));
                 calcStand.DataAdjusted |= DataAdjustedInfoCode.StemsCalculated;
             }
 
-            if ((calcStand.N > 0))
+            if ((calcStand.StemCount > 0))
             {
                 // The mean stem volume is limited to 1.5. For example, V 300 and N 100 become N
                 // 200. A null V compares false and leaves N as is.
-                if (calcStand.V / calcStand.N > 1.5)
+                if (calcStand.StandingVolume / calcStand.StemCount > 1.5)
                 {
-                    calcStand.N = (int) (calcStand.V/1.5);
+                    calcStand.StemCount = (int) (calcStand.StandingVolume/1.5);
                     calcStand.DataAdjusted |= DataAdjustedInfoCode.StemsCalculated;
                 }
             }
@@ -635,11 +635,11 @@ namespace Lantenia.DataToHeureka.BusinessLayer
         private void CalculateMeanDiameter(StandRecord standRecord)
         {
             var bh = standRecord.MeanHeight ?? 0;
-            var v = standRecord.V ?? 0;
+            var v = standRecord.StandingVolume ?? 0;
             var si = _siteIndex;
-            var g = standRecord.G ?? 0;
-            var n = standRecord.N ?? 0;
-            var dgv = standRecord.Dgv ?? 0;
+            var g = standRecord.BasalArea ?? 0;
+            var n = standRecord.StemCount ?? 0;
+            var dgv = standRecord.QuadraticMeanDiameter ?? 0;
 
             // logaritm raknare
             var lnv = System.Math.Log(v);
@@ -653,7 +653,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                 {
                     // Dg is the mean of two exponential models, each divided by 1.1, rounded to 2
                     // decimals. It is only computed when a basal area exists and Dgv is missing.
-                    standRecord.Dg =
+                    standRecord.MeanDiameter =
                         (float)
                             Math.Round(
                                 0.5*(Math.Exp(0.0002437*v -
@@ -679,9 +679,9 @@ namespace Lantenia.DataToHeureka.BusinessLayer
 
             // A null Dgv compares false and stays null. Otherwise Dgv follows the same 1.1 * Dg
             // rule as above.
-            if (standRecord.Dgv < float.Epsilon)
+            if (standRecord.QuadraticMeanDiameter < float.Epsilon)
             {
-                standRecord.Dgv = 1.1*standRecord.Dg;
+                standRecord.QuadraticMeanDiameter = 1.1*standRecord.MeanDiameter;
                 standRecord.DataAdjusted |= DataAdjustedInfoCode.DgvCalculated;
             }
         }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using HeurekaCsvImporter;
+using static Lantenia.DataToHeureka.BusinessLayer.HeurekaCsvImporter;
 
 namespace Lantenia.DataToHeureka.BusinessLayer.StratifiedSampling
 {

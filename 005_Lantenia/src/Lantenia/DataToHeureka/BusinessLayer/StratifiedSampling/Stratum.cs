@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using HeurekaCsvImporter;
+using static Lantenia.DataToHeureka.BusinessLayer.HeurekaCsvImporter;
 
 namespace Lantenia.DataToHeureka.BusinessLayer.StratifiedSampling
 {
