@@ -668,7 +668,7 @@ namespace Licensing
             return false;
         }
 
-        internal static byte[] ConcatArrays(byte[][] sets)
+        internal static byte[] ConcatArrays(params byte[][] sets)
         {
             int len = 0;
             // A null entry in sets throws a NullReferenceException.

@@ -285,7 +285,7 @@ namespace Licensing
 					{
 						try
 						{
-							bool flag35 = this.archive.IsRevoked();
+							bool flag35 = this.Journal.IsRevoked();
 							if (flag35)
 							{
 								this.CurrentStatus |= ActivationStatus.Revoked;
@@ -621,7 +621,7 @@ namespace Licensing
 					throw new Exception(EmbeddedStringTable.ReadString(9719));
 				}
 				string location = this.assembly.Location;
-				result = this.VerifyAssemblyPath(location);
+				result = VerifyAssemblyPath(location);
 			}
 			catch (Exception ex)
 			{

@@ -573,12 +573,12 @@ namespace Licensing
 		[MethodImpl(MethodImplOptions.PreserveSig)]
 		public string PostRequest(string pageAddress, string[] tags, string[] values)
 		{
-			if (Helpers.IsNullOrEmpty(ServiceUrl))
+			if (Helpers.IsNullOrEmpty(LicenseServiceUrl))
 			{
 				throw new InvalidOperationException(EmbeddedStringTable.ReadString(10193));
 			}
 
-			string address = Helpers.CombineUrlPath(ServiceUrl, pageAddress);
+			string address = Helpers.CombineUrlPath(LicenseServiceUrl, pageAddress);
 
 			HttpWebRequest request = (HttpWebRequest) WebRequest.Create(address);
 

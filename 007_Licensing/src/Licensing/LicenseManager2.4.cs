@@ -11,14 +11,14 @@ namespace Licensing
         {
             get
             {
-                bool p = EnsureValid();
+                var p = Validate();
 
                 return (ActivationFlags & AccessFlags.HasContent) != 0;
             }
             set
             {
                 // Setters reject changes until the instance is initialized, while getters only
-                // call EnsureValid.
+                // call Validate.
                 if (!Initialized)
                 {
                     throw new InvalidOperationException(EmbeddedStringTable.ReadString(7777));
@@ -46,7 +46,7 @@ namespace Licensing
         {
             get
             {
-                bool p = EnsureValid();
+                var p = Validate();
 
                 return textValue;
             }
@@ -78,7 +78,7 @@ namespace Licensing
 
         public string ComputeSignature()
         {
-            bool p = EnsureValid();
+            var p = Validate();
 
             try
             {

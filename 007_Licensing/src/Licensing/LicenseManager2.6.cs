@@ -16,12 +16,12 @@ namespace Licensing
         {
             get
             {
-                this.EnsureLoaded();
+                this.Validate();
                 return this.assemblyIdentity;
             }
             set
             {
-                if (!allowWrite)
+                if (!Initialized)
                 {
                     throw new System.InvalidOperationException(EmbeddedStringTable.ReadString(7777));
                 }
@@ -76,7 +76,7 @@ namespace Licensing
         {
             get
             {
-                this.EnsureLoaded();
+                this.Validate();
                 return ((flags & AccessFlags.Modified) != 0);
             }
         }
@@ -85,12 +85,12 @@ namespace Licensing
         {
             get
             {
-                this.EnsureLoaded();
+                this.Validate();
                 return ((flags & AccessFlags.Persistent) != 0);
             }
             set
             {
-                if (!allowWrite)
+                if (!Initialized)
                 {
                     throw new System.InvalidOperationException(EmbeddedStringTable.ReadString(7777));
                 }
@@ -157,31 +157,31 @@ namespace Licensing
             // The access mode is copied only here and not in CopyState. A call to CopyState alone
             // leaves this instance's accessMode unchanged.
             CopyState(source);
-            this.accessMode = source.accessMode;
+            this.Status2 = source.Status2;
         }
         [MethodImpl(MethodImplOptions.PreserveSig)]
         public virtual void CopyState(LicenseManager2 source)
         {
-            // CopyFields runs first because it ends with ResetState(true). The content, links,
-            // errorKey and handles copied after it are therefore not touched by that reset.
+            // CopyFields runs first because it ends with ResetState(). The content, links,
+            // status and handles copied after it are therefore not touched by that reset.
             this.CopyFields(source);
             this.content = source.content;
 
             // Both links now belong to this instance and their Owner is pointed here. The source
             // still holds the same references, but their Owner no longer points back to it.
-            this.leftLink = source.leftLink;
-            if (this.leftLink != null)
+            this.attemptTracker = source.attemptTracker;
+            if (this.attemptTracker != null)
             {
-                this.leftLink.Owner = this; // nb parent
+                this.attemptTracker.Owner = this; // nb parent
             }
 
-            this.rightLink = source.rightLink;
-            if (this.rightLink != null)
+            this.requestJournal = source.requestJournal;
+            if (this.requestJournal != null)
             {
-                this.rightLink.Owner = this; // nb parent
+                this.requestJournal.Owner = this; // nb parent
             }
 
-            this.errorKey = source.errorKey;
+            this.CurrentStatus = source.CurrentStatus;
             this.TransferHandles(source);
         }
 
@@ -192,12 +192,12 @@ namespace Licensing
         /// </summary>
         private void TransferHandles(LicenseManager2 other)
         {
-            this.pendingHandle = other.pendingHandle;
-            other.pendingHandle = null;
-            this.pendingSignature = other.pendingSignature;
-            other.pendingSignature = null;
-            this.pendingCache = other.pendingCache;
-            other.pendingCache = null;
+            this.activationDone = other.activationDone;
+            other.activationDone = null;
+            this.activationThread = other.activationThread;
+            other.activationThread = null;
+            this.connection = other.connection;
+            other.connection = null;
             this.pendingStamp = other.pendingStamp;
             this.pendingMarker = other.pendingMarker;
             other.pendingStamp = null;
@@ -213,30 +213,30 @@ namespace Licensing
             this.copiedFlagsC = source.copiedFlagsC;
             // The byte array is copied through Helpers.CloneBytes rather than shared by reference.
             this.copiedNameSource = Helpers.CloneBytes(source.copiedNameSource);
-            this.copiedValueA = source.copiedValueA;
-            this.copiedValueB = source.copiedValueB;
-            this.copiedValueC = source.copiedValueC;
-            this.copiedValueD = source.copiedValueD;
-            this.copiedValueE = source.copiedValueE;
+            this.createdTime = source.createdTime;
+            this.modifiedTime = source.modifiedTime;
+            this.extraData = source.extraData;
+            this.passLimit = source.passLimit;
+            this.clockLimit = source.clockLimit;
             this.ProductEdition = source.ProductEdition;
             this.secretKey = source.secretKey;
-            this.copiedValueF = source.copiedValueF;
-            this.copiedValueG = source.copiedValueG;
+            this.rewriteLimit = source.rewriteLimit;
+            this.debugMode = source.debugMode;
             this.level = source.level;
-            this.copiedValueH = source.copiedValueH;
-            this.copiedValueI = source.copiedValueI;
+            this.timerLimit = source.timerLimit;
+            this.moduleLimit = source.moduleLimit;
             this.AttemptLimit = source.AttemptLimit;
-            this.copiedValueJ = source.copiedValueJ;
+            this.signatureStamp = source.signatureStamp;
             this.SecretValue = source.SecretValue;
             this.LabelValue = source.LabelValue;
-            this.copiedValueK = source.copiedValueK;
-            this.copiedValueL = source.copiedValueL;
-            this.copiedValueM = source.copiedValueM;
+            this.remainingTime = source.remainingTime;
+            this.historyTime = source.historyTime;
+            this.checksum = source.checksum;
             this.textValue = source.textValue;
             // The identity is cloned rather than shared, so a later change to one instance's
             // AssemblyName does not reach the other.
             this.assemblyIdentity = ((source.assemblyIdentity == null) ? null : (source.assemblyIdentity.Clone() as AssemblyName));
-            this.ResetState(true);
+            this.ResetState();
         }
 
 
@@ -251,8 +251,8 @@ namespace Licensing
             set
             {
                 this.storageKind = value;
-                this.errorKey = ActivationStatus.ParseError;
-                this.accessMode = LicenseStatus.None;
+                this.CurrentStatus = ActivationStatus.ParseError;
+                this.Status2 = LicenseStatus.None;
                 this.ResetState();
                 this.errors.Clear();
             }
@@ -268,7 +268,7 @@ namespace Licensing
                 {
                     // File.OpenText reads the text as UTF-8. A missing file throws, and the outer
                     // catch records that exception.
-                    using (StreamReader reader = File.OpenText(filePath))
+                    using (StreamReader reader = File.OpenText(MachineKey))
                     {
                         this.loadedText = reader.ReadToEnd();
                         isOk = true;
@@ -279,7 +279,7 @@ namespace Licensing
                 {
                     RegistryKey reg = null;
                     string keyName = null;
-                    string actualSubKeyName = this.registryPath;
+                    string actualSubKeyName = this.SerialNumber;
                     do
                     {
                         try
@@ -406,7 +406,7 @@ namespace Licensing
             {
                 if (storageKind == ProductType.File)
                 {
-                    using (StreamWriter writer = File.CreateText(filePath))
+                    using (StreamWriter writer = File.CreateText(MachineKey))
                     {
                         // Writes content, not loadedText. Load and Save therefore work on
                         // different fields, and a loaded key must be placed in content before it
@@ -420,7 +420,7 @@ namespace Licensing
                 {
                     RegistryKey reg = null;
                     string keyName = null;
-                    string actualSubKeyName = this.registryPath;
+                    string actualSubKeyName = this.SerialNumber;
                     do
                     {
                         try
@@ -475,9 +475,9 @@ namespace Licensing
                 {
                     try
                     {
-                        if (System.IO.File.Exists(this.filePath))
+                        if (System.IO.File.Exists(this.MachineKey))
                         {
-                            System.IO.File.Delete(this.filePath);
+                            System.IO.File.Delete(this.MachineKey);
                             isOk = true;
                         }
                     }
@@ -490,7 +490,7 @@ namespace Licensing
                 {
                     RegistryKey reg = null;
                     string keyName = null;
-                    string actualSubKeyName = this.registryPath;
+                    string actualSubKeyName = this.SerialNumber;
                     do
                     {
                         try

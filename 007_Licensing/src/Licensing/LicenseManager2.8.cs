@@ -178,7 +178,7 @@ namespace Licensing
                 string response;
                 string[] buffer = new string[] { Licensing.EmbeddedStringTable.ReadString(9850), Licensing.EmbeddedStringTable.ReadString(9873), Licensing.EmbeddedStringTable.ReadString(9908) };
                 names = buffer;
-                buffer = new string[] { this.EncryptString(this.KeyName + Licensing.EmbeddedStringTable.ReadString(3538) + this.Edition), global::System.Convert.ToBase64String(this.GetMachineCode()), this.ClientToken };
+                buffer = new string[] { this.EncryptString(this.KeyName + Licensing.EmbeddedStringTable.ReadString(3538) + this.Edition), global::System.Convert.ToBase64String(this.GetMachineId()), this.ClientToken };
                 values = buffer;
                 response = this.PostRequest(Licensing.EmbeddedStringTable.ReadString(12426), names, values);
                 if (!Licensing.Helpers.IsNullOrEmpty(response))
@@ -205,7 +205,7 @@ namespace Licensing
                 string response;
                 string[] buffer = new string[] { Licensing.EmbeddedStringTable.ReadString(9850), Licensing.EmbeddedStringTable.ReadString(9873), Licensing.EmbeddedStringTable.ReadString(9908) };
                 names = buffer;
-                buffer = new string[] { this.EncryptString(this.KeyName + Licensing.EmbeddedStringTable.ReadString(3538) + this.Edition), global::System.Convert.ToBase64String(this.GetMachineCode()), this.ClientToken };
+                buffer = new string[] { this.EncryptString(this.KeyName + Licensing.EmbeddedStringTable.ReadString(3538) + this.Edition), global::System.Convert.ToBase64String(this.GetMachineId()), this.ClientToken };
                 values = buffer;
                 response = this.PostRequest(Licensing.EmbeddedStringTable.ReadString(12477), names, values);
                 if (!Licensing.Helpers.IsNullOrEmpty(response))
@@ -232,7 +232,7 @@ namespace Licensing
                 string response;
                 string[] buffer = new string[] { Licensing.EmbeddedStringTable.ReadString(9850), Licensing.EmbeddedStringTable.ReadString(9873), Licensing.EmbeddedStringTable.ReadString(9908) };
                 names = buffer;
-                buffer = new string[] { this.EncryptString(this.KeyName + Licensing.EmbeddedStringTable.ReadString(3538) + this.Edition), global::System.Convert.ToBase64String(this.GetMachineCode()), this.ClientToken };
+                buffer = new string[] { this.EncryptString(this.KeyName + Licensing.EmbeddedStringTable.ReadString(3538) + this.Edition), global::System.Convert.ToBase64String(this.GetMachineId()), this.ClientToken };
                 values = buffer;
                 response = this.PostRequest(Licensing.EmbeddedStringTable.ReadString(12532), names, values);
                 if (!Licensing.Helpers.IsNullOrEmpty(response))
@@ -285,7 +285,7 @@ namespace Licensing
                     string response;
                     string[] buffer = new string[] { Licensing.EmbeddedStringTable.ReadString(9850), Licensing.EmbeddedStringTable.ReadString(9873), Licensing.EmbeddedStringTable.ReadString(9908) };
                     names = buffer;
-                    buffer = new string[] { this.EncryptString(this.KeyName + Licensing.EmbeddedStringTable.ReadString(3538) + this.Edition), global::System.Convert.ToBase64String(this.GetMachineCode()), this.ClientToken };
+                    buffer = new string[] { this.EncryptString(this.KeyName + Licensing.EmbeddedStringTable.ReadString(3538) + this.Edition), global::System.Convert.ToBase64String(this.GetMachineId()), this.ClientToken };
                     values = buffer;
                     response = this.PostRequest(Licensing.EmbeddedStringTable.ReadString(9989), names, values);
                     if (!Licensing.Helpers.IsNullOrEmpty(response))
@@ -311,7 +311,7 @@ namespace Licensing
         }
         private void ThrowIfInvalid()
         {
-            if (!this.ValidateLicense())
+            if (this.Validate() != Licensing.ActivationStatus.Unlicensed)
             {
                 global::System.Exception error = this.GetError(Licensing.ActivationStatus.Evaluation);
                 if (error != null)
@@ -538,7 +538,7 @@ namespace Licensing
             {
                 string[] buffer = new string[] { Licensing.EmbeddedStringTable.ReadString(9850), Licensing.EmbeddedStringTable.ReadString(9873), Licensing.EmbeddedStringTable.ReadString(9908) };
                 names = buffer;
-                buffer = new string[] { this.EncryptString(this.KeyName), global::System.Convert.ToBase64String(this.GetMachineCode()), this.ClientToken };
+                buffer = new string[] { this.EncryptString(this.KeyName), global::System.Convert.ToBase64String(this.GetMachineId()), this.ClientToken };
                 values = buffer;
                 response = this.PostRequest(Licensing.EmbeddedStringTable.ReadString(12927), names, values);
                 if (!Licensing.Helpers.IsNullOrEmpty(response))
@@ -564,7 +564,7 @@ namespace Licensing
             {
                 string[] buffer = new string[] { Licensing.EmbeddedStringTable.ReadString(9850), Licensing.EmbeddedStringTable.ReadString(9873), Licensing.EmbeddedStringTable.ReadString(9908) };
                 names = buffer;
-                buffer = new string[] { this.EncryptString(this.KeyName), global::System.Convert.ToBase64String(this.GetMachineCode()), this.ClientToken };
+                buffer = new string[] { this.EncryptString(this.KeyName), global::System.Convert.ToBase64String(this.GetMachineId()), this.ClientToken };
                 values = buffer;
                 response = this.PostRequest(Licensing.EmbeddedStringTable.ReadString(12954), names, values);
                 if (!Licensing.Helpers.IsNullOrEmpty(response))

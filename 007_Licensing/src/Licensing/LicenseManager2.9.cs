@@ -269,7 +269,7 @@ namespace Licensing
 			{
 				// Called for its side effects; the result is ignored and the stored value is
 				// returned either way.
-				bool check = CheckValidity();
+				var check = Validate();
 				return SecretValue;
 			}
 
@@ -302,7 +302,7 @@ namespace Licensing
 		{
 			get
 			{
-				CheckValidity();
+				Validate();
 				return 0 != (ActivationFlags & AccessFlags.HasSecret);
 			}
 		}
@@ -311,7 +311,7 @@ namespace Licensing
 		{
 			get
 			{
-				bool check = CheckValidity();
+				var check = Validate();
 				return LabelValue;
 			}
 		}
@@ -320,7 +320,7 @@ namespace Licensing
 		{
 			get
 			{
-				bool check = CheckValidity();
+				var check = Validate();
 				return 0 != (SettingFlags & SettingFlags.Pinned);
 			}
 
@@ -345,7 +345,7 @@ namespace Licensing
 		{
 			get
 			{
-				bool check = CheckValidity();
+				var check = Validate();
 				return 0 != (ActivationFlags & AccessFlags.AllowWrite);
 			}
 
@@ -370,7 +370,7 @@ namespace Licensing
 		{
 			get
 			{
-				CheckValidity();
+				Validate();
 				return 0 != (ActivationFlags & AccessFlags.Locked);
 			}
 
@@ -396,7 +396,7 @@ namespace Licensing
 		{
 			get
 			{
-				CheckValidity();
+				Validate();
 				return 0 != (ActivationFlags & AccessFlags.Hidden);
 			}
 

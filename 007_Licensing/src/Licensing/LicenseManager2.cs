@@ -15,7 +15,7 @@ namespace Licensing
 		{
 			get
 			{
-				bool success = Validate();
+				var success = Validate();
 				return level;
 			}
 
@@ -59,7 +59,7 @@ namespace Licensing
 
 			set
 			{
-				bool success = Validate();
+				var success = Validate();
 
 				// Without the Tampered bit the new value is dropped silently, and no Initialized
 				// check applies here.
@@ -92,7 +92,7 @@ namespace Licensing
 		{
 			get
 			{
-				bool success = Validate();
+				var success = Validate();
 
 				if ((ActivationFlags & AccessFlags.Active) != 0)
 				{
@@ -107,7 +107,7 @@ namespace Licensing
 		{
 			get
 			{
-				bool success = Validate();
+				var success = Validate();
 
 				if ((ActivationFlags & AccessFlags.CanRead) != 0)
 				{
@@ -141,7 +141,7 @@ namespace Licensing
 		{
 			get
 			{
-				bool success = Validate();
+				var success = Validate();
 
 				if ((ActivationFlags & AccessFlags.CanWrite) != 0)
 				{
@@ -173,7 +173,7 @@ namespace Licensing
 		{
 			get
 			{
-				bool success = Validate();
+				var success = Validate();
 
 				if ((ActivationFlags & AccessFlags.CanDelete) != 0)
 				{
@@ -205,7 +205,7 @@ namespace Licensing
 		{
 			get
 			{
-				bool success = Validate();
+				var success = Validate();
 
 				if ((ActivationFlags & AccessFlags.CanExecute) != 0)
 				{
@@ -237,7 +237,7 @@ namespace Licensing
 		{
 			get
 			{
-				bool success = Validate();
+				var success = Validate();
 
 				if ((ActivationFlags & AccessFlags.CanAudit) != 0)
 				{

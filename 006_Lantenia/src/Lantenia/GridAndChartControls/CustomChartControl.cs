@@ -307,15 +307,15 @@ namespace Lantenia.GridAndChartControls
             var func = aggFuc ?? AggregateFunction.Maximum;
             if (func == AggregateFunction.Maximum)
             {
-                return string.Format(GlobalStrings.CountAggregateFunctionString, yvarName);
+                return string.Format(GlobalStrings.MaxAggregateFunctionString, yvarName);
             }
             if (func == AggregateFunction.Count)
             {
-                return string.Format(GlobalStrings.SumAggregateFunctionString, yvarName);
+                return string.Format(GlobalStrings.CountAggregateFunctionString, yvarName);
             }
             if (func == AggregateFunction.Average)
             {
-                return string.Format(GlobalStrings.MaxAggregateFunctionString, yvarName);
+                return string.Format(GlobalStrings.AverageAggregateFunctionString, yvarName);
             }
             if (func == AggregateFunction.Minimum)
             {
@@ -323,7 +323,7 @@ namespace Lantenia.GridAndChartControls
             }
             if (func == AggregateFunction.Sum)
             {
-                return string.Format(GlobalStrings.AverageAggregateFunctionString, yvarName);
+                return string.Format(GlobalStrings.SumAggregateFunctionString, yvarName);
             }
             return string.Format(GlobalStrings.CountAggregateFunctionString, yvarName);
         }

@@ -5,8 +5,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraCharts;
 using DevExpress.Utils;
 using Lantenia.Common.CustomEventHandling;
-using Lantenia.Common.CustomComponents.Generic;
-using Lantenia.Common.CustomComponents.Generic.ExceptionHandling;
 using Localization;
 
 namespace Lantenia.GridAndChartControls

@@ -441,12 +441,17 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
 
     /// <summary>A group of documents shown as one set of tabs.</summary>
     [ToolboxItem(false)]
-    public class DocumentGroup : Component
+    public class DocumentGroup : Component, ISupportInitialize
     {
         public DocumentGroup()
         {
             Items = new DocumentGroupItemCollection();
         }
+
+        // Added for MainForm (004), whose designer code brackets the group in BeginInit/EndInit.
+        public void BeginInit() { }
+
+        public void EndInit() { }
 
         public DocumentGroup(IContainer container) : this()
         {

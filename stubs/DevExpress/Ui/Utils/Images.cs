@@ -1,8 +1,12 @@
 // Stand-in for the DevExpress WinForms image collections (DevExpress.Utils.ImageCollection,
 // SharedImageCollection, ImageCollectionStreamer) and the vendor image gallery
 // (DevExpress.Images.ImageResourceCache). A designer's resx holds an ImageCollectionStreamer: a
-// serialisable list of PNG images (see ImageCollectionStreamer.FromImages); the collection reads
-// its images from it.
+// serialisable list of PNG images; the collection reads its images from it. A resx entry is
+// written by ResXResourceWriter.AddResource(name, ImageCollectionStreamer.FromImages(images)) as
+//   <data name="x.ImageStream" type="DevExpress.Utils.ImageCollectionStreamer, DevExpress"
+//         mimetype="application/x-microsoft.net.object.bytearray.base64"><value>...</value></data>
+// where the bytes are an int32 count, then per image an int32 length and the PNG bytes. resgen
+// must be able to load this assembly to convert the entry (MONO_PATH pointing at it).
 namespace DevExpress.Utils
 {
     using System;

@@ -43,10 +43,23 @@ namespace DevExpress.XtraBars
             var subItem = item as BarSubItem;
             if (editItem != null)
             {
-                if (!string.IsNullOrEmpty(item.Caption)) result.Add(new ToolStripLabel(item.Caption) { Tag = link });
+                if (!string.IsNullOrEmpty(item.Caption))
+                {
+                    var label = new ToolStripLabel(item.Caption) { Tag = link };
+                    label.Click += (s, e) => link.PerformClick();
+                    result.Add(label);
+                }
                 BaseEdit editor = (editItem.Edit != null ? editItem.Edit.CreateEditor() : null) ?? new TextEdit();
                 editor.EditValue = editItem.EditValue;
-                editor.EditValueChanged += (s, e) => editItem.EditValue = editor.EditValue;
+                // Typed text reaches the item when the editor is left or Enter is pressed, as an
+                // in-place editor posts its value; a choice from a list or a set value at once.
+                bool typed = editor is TextEdit && !(editor is PopupBaseEdit);
+                if (typed)
+                {
+                    editor.Validated += (s, e) => editItem.EditValue = editor.EditValue;
+                    ((TextEdit)editor).TextBox.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) editItem.EditValue = editor.EditValue; };
+                }
+                editor.EditValueChanged += (s, e) => { if (!typed || !editor.ContainsFocus) editItem.EditValue = editor.EditValue; };
                 editor.Enter += (s, e) =>
                 {
                     if (editItem.Manager != null) editItem.Manager.ActiveEditor = editor;

@@ -51,7 +51,7 @@ namespace DevExpress.XtraEditors.Controls
                 {
                     case ButtonPredefines.Combo:
                     case ButtonPredefines.Down:
-                    case ButtonPredefines.DropDown: return "\u25BE";
+                    case ButtonPredefines.DropDown: return "v";
                     case ButtonPredefines.Close:
                     case ButtonPredefines.Delete:
                     case ButtonPredefines.Clear: return "\u00D7";

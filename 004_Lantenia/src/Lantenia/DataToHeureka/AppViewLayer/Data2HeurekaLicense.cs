@@ -1,6 +1,7 @@
 /*
  * Gives ApplicationLicenseBase the fixed values it asks this tool for: two storage paths, a trial
- * code and a validation key. Each is a constant string, and there is no other logic.
+ * code and a validation key, each a constant string, and the licence service address that the
+ * program's settings hold.
  */
 using Lantenia.LicenseClient;
 
@@ -32,6 +33,14 @@ namespace Lantenia.DataToHeureka.AppViewLayer
         protected override string TrialLicenseCode
         {
             get { return @"TD2H6.1_Trail"; }
+        }
+
+        /// <summary>
+        /// The licence service's address from the program's settings (this machine's stand-in).
+        /// </summary>
+        protected override string LicenseServiceUrl
+        {
+            get { return Properties.Settings.Default.LicenseServiceUrl; }
         }
 
         /// <summary>

@@ -232,7 +232,7 @@ namespace Lantenia.DataToHeureka.AppViewLayer
             this.importedDataGridControl = new ImportedDataGridControl()
                                             {
                                                 InvalidValueColumnName =
-                                                    AttributeHelpers.AttributeHelpers
+                                                    Common.AttributeHelpers.AttributeHelpers
                                                     .GetPropertyName<StandRecord>(s => s.InvalidData),
                                                 ValidDataValue = true,
                                                 Dock = DockStyle.Fill,
@@ -636,6 +636,20 @@ namespace Lantenia.DataToHeureka.AppViewLayer
         }
 
         /// <summary>
+        /// Opens the file dialog when browsing is chosen in the backstage view; a chosen file is
+        /// read through the file editor and the backstage view is closed.
+        /// </summary>
+        /// <param name="sender">The event originator.</param>
+        /// <param name="e">Event args.</param>
+        private void CustomBackStageViewControlOnOpenClicked(object sender, EventArgs e)
+        {
+            if (this.GetFileNameFromDialog())
+            {
+                this.ribbonControl1.HideApplicationButtonContentControl();
+            }
+        }
+
+        /// <summary>
         /// Gets the filename and path of the file to import.
         /// </summary>
         /// <returns>True if a file has been chosen.</returns>
@@ -1003,7 +1017,7 @@ namespace Lantenia.DataToHeureka.AppViewLayer
                 // The cell value is compared through its string form; anything that does not parse
                 // as a boolean leaves the row with its default style.
                 if (bool.TryParse(
-                        view.GetRowCellValue(e.RowHandle, view.Columns[StringTable.ReadEncodedString(1228)]).ToString(),
+                        view.GetRowCellValue(e.RowHandle, view.Columns[StringTable.ReadEncodedString(1228)])?.ToString(),
                         out isInvalid))
                 {
                     if (isInvalid)

@@ -58,6 +58,7 @@ namespace Lantenia.DataToHeureka.AppViewLayer.Map
             this.ribbonPageGroup3 = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
             this.ribbonPageSaveProject = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
             this.ribbonPageObjects = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
+            this.mRibbonStatusBar = new DevExpress.XtraBars.Ribbon.RibbonStatusBar();
             ((System.ComponentModel.ISupportInitialize)(this.mRibbonControl)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.imageCollection1)).BeginInit();
             this.SuspendLayout();
@@ -92,6 +93,7 @@ namespace Lantenia.DataToHeureka.AppViewLayer.Map
             this.mRibbonControl.ShowApplicationButton = DevExpress.Utils.DefaultBoolean.False;
             this.mRibbonControl.ShowCategoryInCaption = false;
             this.mRibbonControl.ShowPageHeadersMode = DevExpress.XtraBars.Ribbon.ShowPageHeadersMode.Show;
+            this.mRibbonControl.StatusBar = this.mRibbonStatusBar;
             // 
             // imageCollection1
             // 
@@ -310,8 +312,15 @@ namespace Lantenia.DataToHeureka.AppViewLayer.Map
             // 
             this.ribbonPageObjects.Name = "ribbonPageObjects";
             // 
+            // mRibbonStatusBar
+            // 
+            this.mRibbonStatusBar.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.mRibbonStatusBar.Name = "mRibbonStatusBar";
+            this.mRibbonStatusBar.Ribbon = this.mRibbonControl;
+            // 
             // MapRibbonHeaderControl
             // 
+            this.Controls.Add(this.mRibbonStatusBar);
             this.Controls.Add(this.mRibbonControl);
             this.Name = "MapRibbonHeaderControl";
             resources.ApplyResources(this, "$this");
@@ -352,6 +361,7 @@ namespace Lantenia.DataToHeureka.AppViewLayer.Map
         private RibbonPageGroup ribbonPageSaveProject;
         private BarButtonItem mAksiVektoraButtonItem;
 		private RibbonPageGroup ribbonPageObjects;
+		private RibbonStatusBar mRibbonStatusBar;
 
 		#endregion
 
