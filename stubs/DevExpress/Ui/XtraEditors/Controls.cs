@@ -281,6 +281,8 @@ namespace DevExpress.XtraEditors
                 panelVisibility = value;
                 splitContainer.Panel1Collapsed = value == SplitPanelVisibility.Panel2;
                 splitContainer.Panel2Collapsed = value == SplitPanelVisibility.Panel1;
+                Panel1.Visible = value != SplitPanelVisibility.Panel2;
+                Panel2.Visible = value != SplitPanelVisibility.Panel1;
                 ApplySplitter();
             }
         }
