@@ -166,9 +166,8 @@ namespace DevExpress.XtraBars.Ribbon
         }
     }
 
-    public class BackstageViewItemCollection : IEnumerable<BackstageViewItemBase>, IEnumerable
+    public class BackstageViewItemCollection : OwnedItemCollection<BackstageViewItemBase>
     {
-        private readonly List<BackstageViewItemBase> items = new List<BackstageViewItemBase>();
         private readonly BackstageViewControl owner;
 
         internal BackstageViewItemCollection(BackstageViewControl owner)
@@ -176,48 +175,9 @@ namespace DevExpress.XtraBars.Ribbon
             this.owner = owner;
         }
 
-        public int Count { get { return items.Count; } }
+        protected override void Attach(BackstageViewItemBase item) { item.Control = owner; }
 
-        public BackstageViewItemBase this[int index] { get { return items[index]; } }
-
-        public int Add(BackstageViewItemBase item)
-        {
-            items.Add(item);
-            item.Control = owner;
-            owner.RebuildItems();
-            return items.Count - 1;
-        }
-
-        public void AddRange(BackstageViewItemBase[] range)
-        {
-            foreach (BackstageViewItemBase item in range) Add(item);
-        }
-
-        public void Insert(int index, BackstageViewItemBase item)
-        {
-            items.Insert(index, item);
-            item.Control = owner;
-            owner.RebuildItems();
-        }
-
-        public void Remove(BackstageViewItemBase item)
-        {
-            items.Remove(item);
-            owner.RebuildItems();
-        }
-
-        public void Clear()
-        {
-            items.Clear();
-            owner.RebuildItems();
-        }
-
-        public bool Contains(BackstageViewItemBase item) { return items.Contains(item); }
-
-        public int IndexOf(BackstageViewItemBase item) { return items.IndexOf(item); }
-
-        public IEnumerator<BackstageViewItemBase> GetEnumerator() { return ((IEnumerable<BackstageViewItemBase>)items.ToArray()).GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void Changed() { owner.RebuildItems(); }
     }
 
     /// <summary>The full-window application menu of a ribbon: items on the left, tab content on the right.</summary>

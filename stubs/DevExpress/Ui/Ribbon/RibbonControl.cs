@@ -399,9 +399,66 @@ namespace DevExpress.XtraBars.Ribbon
         }
     }
 
-    public class RibbonPageCollection : IEnumerable<RibbonPage>, IEnumerable
+    /// <summary>
+    /// A list whose items belong to an owner: each added item is attached to it, and every change
+    /// tells the owner. The ribbon's and the backstage's collections share it.
+    /// </summary>
+    public abstract class OwnedItemCollection<T> : IEnumerable<T>, IEnumerable
     {
-        private readonly List<RibbonPage> pages = new List<RibbonPage>();
+        protected readonly List<T> items = new List<T>();
+
+        public int Count { get { return items.Count; } }
+
+        public T this[int index] { get { return items[index]; } }
+
+        public int Add(T item)
+        {
+            items.Add(item);
+            Attach(item);
+            Changed();
+            return items.Count - 1;
+        }
+
+        public void AddRange(T[] range)
+        {
+            foreach (T item in range) Add(item);
+        }
+
+        public void Insert(int index, T item)
+        {
+            items.Insert(index, item);
+            Attach(item);
+            Changed();
+        }
+
+        public void Remove(T item)
+        {
+            items.Remove(item);
+            Changed();
+        }
+
+        public void Clear()
+        {
+            items.Clear();
+            Changed();
+        }
+
+        public bool Contains(T item) { return items.Contains(item); }
+
+        public int IndexOf(T item) { return items.IndexOf(item); }
+
+        /// <summary>Makes the item know its owner.</summary>
+        protected abstract void Attach(T item);
+
+        /// <summary>Tells the owner that the list changed.</summary>
+        protected abstract void Changed();
+
+        public IEnumerator<T> GetEnumerator() { return ((IEnumerable<T>)items.ToArray()).GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
+    public class RibbonPageCollection : OwnedItemCollection<RibbonPage>
+    {
         private readonly RibbonControl ribbon;
         private readonly RibbonPageCategory category;
 
@@ -411,55 +468,16 @@ namespace DevExpress.XtraBars.Ribbon
             this.category = category;
         }
 
-        public int Count { get { return pages.Count; } }
+        public RibbonPage this[string text] { get { return items.Find(p => p.Text == text); } }
 
-        public RibbonPage this[int index] { get { return pages[index]; } }
-
-        public RibbonPage this[string text] { get { return pages.Find(p => p.Text == text); } }
-
-        public int Add(RibbonPage page)
-        {
-            pages.Add(page);
-            Attach(page);
-            return pages.Count - 1;
-        }
-
-        public void AddRange(RibbonPage[] range)
-        {
-            foreach (RibbonPage page in range) Add(page);
-        }
-
-        public void Insert(int index, RibbonPage page)
-        {
-            pages.Insert(index, page);
-            Attach(page);
-        }
-
-        public void Remove(RibbonPage page)
-        {
-            pages.Remove(page);
-            Changed();
-        }
-
-        public void Clear()
-        {
-            pages.Clear();
-            Changed();
-        }
-
-        public bool Contains(RibbonPage page) { return pages.Contains(page); }
-
-        public int IndexOf(RibbonPage page) { return pages.IndexOf(page); }
-
-        private void Attach(RibbonPage page)
+        protected override void Attach(RibbonPage page)
         {
             page.Category = category;
             page.Ribbon = ribbon ?? (category != null ? category.Ribbon : null);
             foreach (RibbonPageGroup group in page.Groups) group.Page = page;
-            Changed();
         }
 
-        private void Changed()
+        protected override void Changed()
         {
             RibbonControl owner = ribbon ?? (category != null ? category.Ribbon : null);
             if (owner != null) owner.RequestRebuild();
@@ -467,11 +485,8 @@ namespace DevExpress.XtraBars.Ribbon
 
         internal void SetRibbon(RibbonControl owner)
         {
-            foreach (RibbonPage page in pages) page.Ribbon = owner;
+            foreach (RibbonPage page in items) page.Ribbon = owner;
         }
-
-        public IEnumerator<RibbonPage> GetEnumerator() { return ((IEnumerable<RibbonPage>)pages.ToArray()).GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
     /// <summary>A captioned group of item links on a ribbon page.</summary>
@@ -537,9 +552,8 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonPageGroup PageGroup { get; private set; }
     }
 
-    public class RibbonPageGroupCollection : IEnumerable<RibbonPageGroup>, IEnumerable
+    public class RibbonPageGroupCollection : OwnedItemCollection<RibbonPageGroup>
     {
-        private readonly List<RibbonPageGroup> groups = new List<RibbonPageGroup>();
         private readonly RibbonPage page;
 
         internal RibbonPageGroupCollection(RibbonPage page)
@@ -547,50 +561,11 @@ namespace DevExpress.XtraBars.Ribbon
             this.page = page;
         }
 
-        public int Count { get { return groups.Count; } }
+        public RibbonPageGroup this[string text] { get { return items.Find(g => g.Text == text); } }
 
-        public RibbonPageGroup this[int index] { get { return groups[index]; } }
+        protected override void Attach(RibbonPageGroup group) { group.Page = page; }
 
-        public RibbonPageGroup this[string text] { get { return groups.Find(g => g.Text == text); } }
-
-        public int Add(RibbonPageGroup group)
-        {
-            groups.Add(group);
-            group.Page = page;
-            page.RequestRebuild();
-            return groups.Count - 1;
-        }
-
-        public void AddRange(RibbonPageGroup[] range)
-        {
-            foreach (RibbonPageGroup group in range) Add(group);
-        }
-
-        public void Insert(int index, RibbonPageGroup group)
-        {
-            groups.Insert(index, group);
-            group.Page = page;
-            page.RequestRebuild();
-        }
-
-        public void Remove(RibbonPageGroup group)
-        {
-            groups.Remove(group);
-            page.RequestRebuild();
-        }
-
-        public void Clear()
-        {
-            groups.Clear();
-            page.RequestRebuild();
-        }
-
-        public bool Contains(RibbonPageGroup group) { return groups.Contains(group); }
-
-        public int IndexOf(RibbonPageGroup group) { return groups.IndexOf(group); }
-
-        public IEnumerator<RibbonPageGroup> GetEnumerator() { return ((IEnumerable<RibbonPageGroup>)groups.ToArray()).GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void Changed() { page.RequestRebuild(); }
     }
 
     /// <summary>A set of contextual pages; hiding it hides its pages.</summary>
@@ -637,9 +612,8 @@ namespace DevExpress.XtraBars.Ribbon
         }
     }
 
-    public class RibbonPageCategoryCollection : IEnumerable<RibbonPageCategory>, IEnumerable
+    public class RibbonPageCategoryCollection : OwnedItemCollection<RibbonPageCategory>
     {
-        private readonly List<RibbonPageCategory> categories = new List<RibbonPageCategory>();
         private readonly RibbonControl ribbon;
 
         internal RibbonPageCategoryCollection(RibbonControl ribbon)
@@ -647,31 +621,9 @@ namespace DevExpress.XtraBars.Ribbon
             this.ribbon = ribbon;
         }
 
-        public int Count { get { return categories.Count; } }
+        protected override void Attach(RibbonPageCategory category) { category.Ribbon = ribbon; }
 
-        public RibbonPageCategory this[int index] { get { return categories[index]; } }
-
-        public int Add(RibbonPageCategory category)
-        {
-            categories.Add(category);
-            category.Ribbon = ribbon;
-            ribbon.RequestRebuild();
-            return categories.Count - 1;
-        }
-
-        public void AddRange(RibbonPageCategory[] range)
-        {
-            foreach (RibbonPageCategory category in range) Add(category);
-        }
-
-        public void Remove(RibbonPageCategory category)
-        {
-            categories.Remove(category);
-            ribbon.RequestRebuild();
-        }
-
-        public IEnumerator<RibbonPageCategory> GetEnumerator() { return ((IEnumerable<RibbonPageCategory>)categories.ToArray()).GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void Changed() { ribbon.RequestRebuild(); }
     }
 
     /// <summary>The status bar under a ribbon form: a tool strip of item links.</summary>
