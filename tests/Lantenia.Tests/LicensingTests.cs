@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -7,6 +8,7 @@ using System.Windows.Forms;
 using Lantenia.Common.Licensing;
 using Lantenia.LicenseClient;
 using LicenseServer;
+using DevExpress.XtraEditors;
 using Licensing;
 using Xunit;
 
@@ -16,6 +18,9 @@ namespace Lantenia.Tests
     {
         // The program's validation key (Data2HeurekaLicense.ValidationKey): the issuer's public key.
         private const string ValidationKey = "WNvekdMVz+X7d3/h1r8NmJTnbe3ce2L0yJMk+JNNMNFsy7Wg0U+zrOU1Ir8FOHUlFh979wvK5AVKScmFRnkcht87wpv0NHeUjV95XUZU36eCKwuIBC7gJhh7oTfYy6z30IDxz1kNRt4EFcUbgzq1BB5XmVJoEnb6mJBm5m//BSk=";
+
+        // A key of the client's 25 characters, made of the first letter of the key alphabet.
+        private static readonly string Key = new string(EmbeddedStringTable.ReadString(13998)[0], 25);
 
         [Fact]
         public void SavedTrialCodeIsLoadedBackButGrantsNoLicence()
@@ -56,10 +61,7 @@ namespace Lantenia.Tests
             using (var server = new RefusingLicenseServer(prefix))
             {
                 LicenseManager2 client = new LicenseManager2 { LicenseData = ValidationKey, LicenseServiceUrl = prefix + "LicenseService" };
-                // A key of the configured length, made of the key alphabet.
-                string key = new string(Helpers.Base32Alphabet[0], LicenseManager2.KeyLength);
-
-                Assert.Equal(ActivationResult.Failed, client.RequestLicense(key));
+                Assert.Equal(ActivationResult.Failed, client.RequestLicense(Key));
                 Assert.True(server.RequestCount > 0);
                 Assert.IsAssignableFrom<WebException>(client.GetError(ActivationStatus.RequestFailed));
                 Assert.Null(client.ActivationCode);
@@ -76,24 +78,17 @@ namespace Lantenia.Tests
                 var license = new TestLicense(prefix + "LicenseService");
                 string message = null;
                 bool fourTiles = false;
-                EventHandler onIdle = null;
-                onIdle = (sender, e) =>
+                EventHandler onIdle = OnDialog(dialog =>
                 {
-                    var dialog = Application.OpenForms.OfType<EvaluationInfoDialog>().FirstOrDefault();
-                    if (dialog == null || !dialog.Visible)
-                    {
-                        return;
-                    }
-
-                    Application.Idle -= onIdle;
-                    var tiles = dialog.TileControl;
+                    var tiles = Find<LicenseEvaluationTileControl>(dialog).Single();
                     fourTiles = new[] { tiles.ContinueEvaltileItem, tiles.EnterLicenseTileItem, tiles.PurchaseTileItem, tiles.ExitTileItem }.All(t => t != null);
-                    dialog.ShowEnterLicense();
-                    dialog.EnterLicenseKey(new string(Helpers.Base32Alphabet[0], LicenseManager2.KeyLength));
-                    message = dialog.Message;
-                    dialog.ExitApplication();
-                };
-                Application.Idle += onIdle;
+                    tiles.EnterLicenseTileItem.PerformClick();
+                    Find<TextEdit>(dialog).Single().Text = Key;
+                    var before = Find<LabelControl>(dialog).ToDictionary(l => l, l => l.Text);
+                    Find<SimpleButton>(dialog).First(b => b.Text == "OK").PerformClick();
+                    message = before.Keys.Where(l => l.Visible && l.Text != before[l]).Select(l => l.Text).SingleOrDefault();
+                    tiles.ExitTileItem.PerformClick();
+                });
 
                 string title = null;
                 bool ok = license.CheckLicense(ref title);
@@ -105,6 +100,57 @@ namespace Lantenia.Tests
                 Assert.True(license.LicenseResult.ExitButtonClicked);
                 Assert.True(server.RequestCount > 0);
                 Assert.False(string.IsNullOrEmpty(message));
+            }
+        }
+
+        [Fact]
+        public void LicenceDialog_PurchaseShowsTheAddressAndExitWithNothingStoredIsNotRegistered()
+        {
+            var manager = new LicenseManager(LocalPrefix() + "LicenseService", @"Software\LanteniaTests\Settings", @"\LanteniaTests\" + Guid.NewGuid().ToString("N"), "Tests", ValidationKey);
+            bool open = false;
+            string shown = null;
+            EventHandler onIdle = OnDialog(dialog =>
+            {
+                var tiles = Find<LicenseEvaluationTileControl>(dialog).Single();
+                // No program opens a web address on this machine.
+                tiles.PurchaseTileItem.PerformClick();
+                open = dialog.Visible;
+                shown = Find<LabelControl>(dialog).Where(l => l.Visible).Select(l => l.Text).FirstOrDefault(t => t.EndsWith("/buy"));
+                tiles.ExitTileItem.PerformClick();
+            });
+
+            ILicenseResult result = manager.ShowLicenseDialog();
+            Application.Idle -= onIdle;
+
+            Assert.True(open);
+            Assert.StartsWith("http://", shown);
+            Assert.Equal(LicenseType.NotRegistered, result.LicenceType);
+            Assert.True(result.ExitButtonClicked);
+        }
+
+        /// <summary>Answers the evaluation dialog, once it shows, as the user does.</summary>
+        private static EventHandler OnDialog(Action<Form> answer)
+        {
+            EventHandler onIdle = null;
+            onIdle = (sender, e) =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && Find<LicenseEvaluationTileControl>(f).Any());
+                if (dialog != null)
+                {
+                    Application.Idle -= onIdle;
+                    answer(dialog);
+                }
+            };
+            Application.Idle += onIdle;
+            return onIdle;
+        }
+
+        private static IEnumerable<T> Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T) yield return (T)child;
+                foreach (T inner in Find<T>(child)) yield return inner;
             }
         }
 

@@ -125,9 +125,7 @@ INSERT INTO ttkGISLayerSQL VALUES ('Ytor', 5, '+init=epsg:3006 +proj=utm +zone=3
 
             Assert.Equal(LanguageEnum.SE, GetLanguage());
             Assert.NotEmpty(seen);
-            // Under Mono, Application.Run touches the main window after MainFormLoad's refused
-            // licence check has ended the application and disposed it.
-            Assert.True(error == null || error is ObjectDisposedException, error?.ToString());
+            Assert.Null(error);
         }
 
         [Fact]

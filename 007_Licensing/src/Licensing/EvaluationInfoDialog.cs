@@ -56,8 +56,7 @@ namespace Licensing
             this.btnOfflineActivation.Click += (s, e) => this.ApplyActivationCode(this.txtLicenseKey.Text);
             this.btnBack = new SimpleButton { Location = new System.Drawing.Point(190, 70), Image = LicenseResources.arrowhead_left_16 };
             this.btnBack.Click += (s, e) => this.ShowPanel(this.pnlShowEvaluationInfo);
-            this.lblMessage = new LabelControl { Location = new System.Drawing.Point(10, 105), AutoSize = true };
-            this.pnlEnterLicense.Controls.AddRange(new Control[] { this.lblEnterKey, this.txtLicenseKey, this.btnApplyKey, this.btnOfflineActivation, this.btnBack, this.lblMessage });
+            this.pnlEnterLicense.Controls.AddRange(new Control[] { this.lblEnterKey, this.txtLicenseKey, this.btnApplyKey, this.btnOfflineActivation, this.btnBack });
 
             this.pnlProgressBars = new PanelControl();
             this.pnlProgressBars.Dock = LicenseFormLayout.pnlProgressBars_Dock;
@@ -66,6 +65,9 @@ namespace Licensing
             this.pnlProgressBars.TabIndex = LicenseFormLayout.pnlProgressBars_TabIndex;
             this.pnlProgressBars.Visible = false;
 
+            // The message line lies below the panels, so it is seen beside the tiles too.
+            this.lblMessage = new LabelControl { Location = new System.Drawing.Point(this.pnlEnterLicense.Left, this.pnlEnterLicense.Bottom + 4), AutoSize = true };
+            this.Controls.Add(this.lblMessage);
             this.Controls.Add(this.pnlShowEvaluationInfo);
             this.Controls.Add(this.pnlEnterLicense);
             this.Controls.Add(this.pnlProgressBars);
@@ -81,17 +83,6 @@ namespace Licensing
         public bool ShowOfflineActivationButton { get; set; }
 
         public bool ExitButtonClicked { get; private set; }
-
-        internal LicenseEvaluationTileControl TileControl
-        {
-            get { return this.tileControl; }
-        }
-
-        /// <summary>Text the dialog last reported (refusals, errors).</summary>
-        internal string Message
-        {
-            get { return this.lblMessage.Text; }
-        }
 
         /// <summary>Shows the dialog; true when the user continues or a licence was accepted.</summary>
         public bool ShowEvaluationDialog()
@@ -118,7 +109,15 @@ namespace Licensing
         {
             if (!string.IsNullOrEmpty(this.PurchaseURL))
             {
-                Helpers.OpenWithShell(this.PurchaseURL);
+                try
+                {
+                    Helpers.OpenWithShell(this.PurchaseURL);
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    // No program opens the address here: show it, so the user can go there.
+                    this.lblMessage.Text = this.PurchaseURL;
+                }
             }
         }
 

@@ -11,8 +11,6 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Lantenia.Tests")]
-
 namespace Licensing
 {
 	public partial class LicenseManager2

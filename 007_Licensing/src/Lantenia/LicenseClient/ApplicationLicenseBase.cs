@@ -52,7 +52,9 @@ namespace Lantenia.LicenseClient
     {
         internal static void SetLicenseDetails(this LicenceResult result, LicenseManager2 clm)
         {
-            result.LicenceType = (clm.ActivationFlags & AccessFlags.Trial) != 0 ? LicenseType.Trial : LicenseType.Full;
+            // Only a loaded licence with a clean status counts; it is a trial or a full licence.
+            result.LicenceType = !clm.IsLicenseLoaded() || clm.Status != 0 ? LicenseType.NotRegistered
+                : (clm.ActivationFlags & AccessFlags.Trial) != 0 ? LicenseType.Trial : LicenseType.Full;
             result.Feature1 = clm.IsFlagSet(1);
             result.Feature2 = clm.IsFlagSet(2);
             result.Feature3 = clm.IsFlagSet(3);

@@ -470,9 +470,11 @@ namespace Lantenia.DataToHeureka.AppViewLayer
 
             if (!this.SetupFormWindowHeaderTitleText())
             {
-                // Application.Exit does not return from this method, so the line that shows the
-                // form still runs afterwards.
+                // Application.Exit closes and disposes the form at once; a normal window state
+                // keeps Mono's show of the form from touching it afterwards.
+                this.WindowState = FormWindowState.Normal;
                 Application.Exit();
+                return;
             }
             else
             {
