@@ -15,6 +15,7 @@ using Lantenia.Common.Forms.BackStageViewControls;
 using Lantenia.Common.LanguageHandling;
 using Lantenia.DataToHeureka.AppViewLayer;
 using Lantenia.DataToHeureka.BusinessLayer;
+using Lantenia.DataToHeureka.BusinessLayer.HeightFunctions;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -34,8 +35,9 @@ namespace Lantenia.Tests
     public class MainFormTests : IDisposable
     {
         // Stand 1 with a polygon and a thinning has trees but no age (the calculation makes it bare
-        // land), stand 2 is bare; stand 3 (only with invalid = 1) is taller than 7 m without an
-        // age, which is invalid.
+        // land), stand 2 has an age but no trees and no species shares; stand 3 (only with
+        // invalid = 1) is taller than 7 m without an age, which is invalid. The site indices are
+        // written as the README says: the string table's code for pine, a space, the height.
         private const string Schema = @"
 CREATE TABLE FAST (FASTID INTEGER PRIMARY KEY, FASTNAMN TEXT, AR INTEGER, IDATUM TEXT, LANK INTEGER, KOMMUNK INTEGER, KOMMUN TEXT);
 CREATE TABLE AVD (FASTID INTEGER, SKIFTENR INTEGER, AVDNR INTEGER, AVDNRDEL INTEGER, SKIKT INTEGER, AGOSLAG INTEGER,
@@ -47,9 +49,9 @@ CREATE TABLE Ytor_FEA (UID INTEGER PRIMARY KEY, Id INTEGER, FastId INTEGER, Skif
 CREATE TABLE Ytor_GEO (UID INTEGER PRIMARY KEY, SHAPETYPE INTEGER, GEOMETRY BLOB);
 CREATE TABLE ttkGISLayerSQL (NAME TEXT PRIMARY KEY, SHAPETYPE INTEGER, SRTEXT TEXT);
 INSERT INTO FAST VALUES (7, 'Ekbacken', @year, '2020-05-04', 12, 80, 'Kommun');
-INSERT INTO AVD VALUES (7, 1, 1, 0, 1, 1, 4.0, 0.5, 0, 24, 5, 22, 200, 700, 'S1', 'T24');
-INSERT INTO AVD VALUES (7, 1, 2, 0, 1, 1, 2.0, 0, 0, 0, 0, 0, 0, 0, 'G1', 'T24');
-INSERT INTO AVD SELECT 7, 1, 3, 0, 1, 1, 1.0, 0, 0, 0, 12, 10, 50, 300, 'G1', 'T24' WHERE @invalid = 1;
+INSERT INTO AVD VALUES (7, 1, 1, 0, 1, 1, 4.0, 0.5, 0, 24, 5, 22, 200, 700, 'S1', @pine24);
+INSERT INTO AVD VALUES (7, 1, 2, 0, 1, 1, 2.0, 0, 45, 0, 0, 0, 0, 0, 'G1', @pine24);
+INSERT INTO AVD SELECT 7, 1, 3, 0, 1, 1, 1.0, 0, 0, 0, 12, 10, 50, 300, 'G1', @pine24 WHERE @invalid = 1;
 INSERT INTO ATGARDSK VALUES (4, 1);
 INSERT INTO ATG VALUES (1, 7, 1, 1, 0, 1, 4, 'Gallring', 0, 32.9, 2);
 INSERT INTO Ytor_FEA VALUES (100, 1, 7, 1, 1, 0, 500010, 6500010, 4.0, 40);
@@ -208,16 +210,22 @@ INSERT INTO ttkGISLayerSQL VALUES ('Ytor', 5, '+init=epsg:3006 +proj=utm +zone=3
         }
 
         [Fact]
-        public void CalculateVariables_MakesTheStandWithTreesButNoAgeBareLand()
+        public void CalculateVariables_MakesTheStandWithTreesButNoAgeBareLandAndFillsTheAgedOne()
         {
             Load(false);
             var stand = Rows().Single(s => s.AvdNr == 1);
+            var aged = Rows().Single(s => s.AvdNr == 2);
             Assert.False(stand.DataErrorCode.HasFlag(Lantenia.DataToHeureka.BusinessLayer.DataValidationHandling.DataValidationCode.ErrorAgeZeroButTreeLayer));
 
-            Call("BarButtonItemCalculateVariables_ItemClick", null, null);
+            Get<BarButtonItem>("barButtonItemCalculateVariables").PerformClick();
 
             Assert.True(stand.DataErrorCode.HasFlag(Lantenia.DataToHeureka.BusinessLayer.DataValidationHandling.DataValidationCode.ErrorAgeZeroButTreeLayer));
             Assert.NotEqual(200, stand.StandingVolume.GetValueOrDefault());
+            // Pine by its site index: the default shares of a pine stand, and 0.9 of the pine
+            // curve's height at SI 24 and 45 years.
+            Assert.Equal(new[] { 0.7f, 0.2f, 0.1f }, new[] { SpeciesCode.Pine, SpeciesCode.Spruce, SpeciesCode.Birch }.Select(c => aged.SpeciesValues[c].Proportion));
+            Assert.Equal(Math.Round(0.9 * SiteIndexEquations.GetHeight(SiteIndexEquationSpecies.Pine, 24, 45), 1), Get<GridView>("gridView1").GetRowCellValue(Rows().IndexOf(aged), "MeanHeight"));
+            Assert.Equal(Math.Round(0.1224918 * 24 * 45, 1), aged.StandingVolume.Value, 6);
         }
 
         [Fact]
@@ -402,6 +410,7 @@ INSERT INTO ttkGISLayerSQL VALUES ('Ytor', 5, '+init=epsg:3006 +proj=utm +zone=3
                 command.CommandText = Schema;
                 command.Parameters.AddWithValue("@year", DateTime.Now.Year);
                 command.Parameters.AddWithValue("@invalid", invalid ? 1 : 0);
+                command.Parameters.AddWithValue("@pine24", ForestInventory.StringResources.ReadString(15772) + " 24");
                 command.Parameters.AddWithValue("@polygon", Square(500000, 6500000, 200));
                 command.ExecuteNonQuery();
             }

@@ -16,7 +16,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer.StandRegister
     /// </summary>
     public class StandDataQuery
     {
-        private static readonly Regex SiteIndexPattern = new Regex(@"^\s*([^\d\s]*)\s*(\d+(?:[.,]\d+)?)");
+        private static readonly Regex SiteIndexPattern = new Regex(@"^\s*(\d+(?=\s)|[^\d\s]*)\s*(\d+(?:[.,]\d+)?)");
 
         private readonly HeurekaStandRegisterManager standRegisterManager;
         private readonly IQueryable<pcskFAST> fastQuery;
@@ -115,7 +115,8 @@ namespace Lantenia.DataToHeureka.BusinessLayer.StandRegister
                 record.SKSManagementClass = avd.MAL.Trim();
             }
 
-            // SINDEX holds the species letter and the height, as in "T24".
+            // SINDEX holds the species code and the height: letters straight before the height, as
+            // in "T24", or digits and a space before it, as in "1 24".
             var siteIndex = SiteIndexPattern.Match(avd.SINDEX ?? string.Empty);
             if (siteIndex.Success)
             {
