@@ -118,6 +118,10 @@ namespace Lantenia.Tests
             };
             foreach (Control control in controls)
                 control.Dispose();
+
+            // The file-dialog editor finds its own repository item under its registered name.
+            using (var fileEdit = new CustomFileDialogEdit())
+                Assert.IsType<OpenFileDialogRepositoryItem>(fileEdit.Properties);
         }
 
         private static MRU NewMru(string file)

@@ -76,9 +76,21 @@ namespace Lantenia.Tests
                 Button("mZoomInBarButtonItem").PerformClick();
                 Assert.Equal(DotSpatial.Controls.FunctionMode.ZoomIn, mapControl.Map.FunctionMode);
 
-                // A new view extent makes the ribbon's previous-extent button usable; full extent goes back.
-                mapControl.Map.MapFrame.ViewExtents = new Extent(0, 0, 1, 1);
-                Assert.True(Button("mNewProjectBarButtonItem").Enabled);
+                // Two clicks on the map zoom in twice; the extent buttons step back and forth.
+                mapControl.Size = new System.Drawing.Size(400, 400);
+                var press = typeof(System.Windows.Forms.Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                var click = new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, mapControl.Map.Width / 2, mapControl.Map.Height / 2, 0);
+                press.Invoke(mapControl.Map, new object[] { click });
+                double once = mapControl.Map.MapFrame.ViewExtents.Width;
+                press.Invoke(mapControl.Map, new object[] { click });
+                double twice = mapControl.Map.MapFrame.ViewExtents.Width;
+                Assert.True(twice < once);
+                Assert.False(Button("mSaveProjectBarButtonItem").Enabled);
+                Button("mNewProjectBarButtonItem").PerformClick();
+                Assert.Equal(once, mapControl.Map.MapFrame.ViewExtents.Width);
+                Assert.True(Button("mSaveProjectBarButtonItem").Enabled);
+                Button("mSaveProjectBarButtonItem").PerformClick();
+                Assert.Equal(twice, mapControl.Map.MapFrame.ViewExtents.Width);
                 Button("mPanZoomAccessBarItem").PerformClick();
                 Assert.Equal(25, mapControl.Map.MapFrame.ViewExtents.MaxX);
 

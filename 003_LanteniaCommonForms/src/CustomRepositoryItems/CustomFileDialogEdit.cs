@@ -66,8 +66,8 @@ namespace Lantenia.Common.Forms.CustomRepositoryItems
             // Editor registration.
             EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(
                 CustomEditName,
-                typeof(CustomDateEdit),
-                typeof(RepositoryItemCustomDateEdit),
+                typeof(CustomFileDialogEdit),
+                typeof(OpenFileDialogRepositoryItem),
                 typeof(System.Windows.Forms.OpenFileDialog),
                 new ButtonEditPainter(),
                 true,

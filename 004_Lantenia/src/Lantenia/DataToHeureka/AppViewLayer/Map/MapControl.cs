@@ -90,6 +90,13 @@ namespace Lantenia.DataToHeureka.AppViewLayer.Map
                 case "PanZoom":
                     Map.ZoomToMaxExtent();
                     break;
+                // The two buttons that the map frame's extent history enables.
+                case "NewHeureka":
+                    Map.MapFrame.ZoomToPrevious();
+                    break;
+                case "SaveAsHeureka":
+                    Map.MapFrame.ZoomToNext();
+                    break;
             }
         }
 
