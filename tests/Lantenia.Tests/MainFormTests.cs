@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
@@ -149,12 +150,28 @@ INSERT INTO ttkGISLayerSQL VALUES ('Ytor', 5, '+init=epsg:3006 +proj=utm +zone=3
         public void OpenFromRecentList_ReadsTheClickedFile()
         {
             CreateDatabase(false);
-            var recent = Get<OpenRecentItemControl>("recentItemControl1");
+            Control entry = RecentEntry(_db);
 
-            Assert.Empty(Answering(() => Raise(recent, "OnMruFileListLabelClicked", recent, _db)));
+            Assert.Empty(Answering(() => Click(entry, MouseButtons.Left)));
 
             Assert.Equal(2, Rows().Count);
             Assert.Equal(_db, Get<string>("EvistaFileName"));
+            Assert.False(Get<CustomBackStageViewControl>("customBackStageViewControl").Visible);
+        }
+
+        [Fact]
+        public void OpenFromRecentList_RightClickOffersToRemoveTheFile()
+        {
+            Control entry = RecentEntry(_db);
+
+            Click(entry, MouseButtons.Right);
+
+            var recent = Get<OpenRecentItemControl>("recentItemControl1");
+            var menu = (PopupMenu)typeof(OpenRecentItemControl).GetField("_popupMenu", Any).GetValue(recent);
+            Assert.True(menu.Visible);
+            // The second entry removes the clicked file from the list.
+            menu.MenuStrip.Items[1].PerformClick();
+            Assert.DoesNotContain(_db, RecentFiles());
         }
 
         [Fact]
@@ -302,6 +319,15 @@ INSERT INTO ttkGISLayerSQL VALUES ('Ytor', 5, '+init=epsg:3006 +proj=utm +zone=3
             return ((System.Collections.IEnumerable)Get<GridControl>("gridControl1").DataSource).Cast<StandRecord>().ToList();
         }
 
+        /// <summary>Lists the file among the recent files, shows the backstage view and returns the file's entry.</summary>
+        private Control RecentEntry(string file)
+        {
+            var recent = Get<OpenRecentItemControl>("recentItemControl1");
+            recent.MruFiles.AddItem(file);
+            Get<RibbonControl>("ribbonControl1").ShowApplicationButtonContentControl();
+            return Find<Label>(recent).Single(l => l.Text.Contains(file));
+        }
+
         private IEnumerable<string> RecentFiles()
         {
             return Get<OpenRecentItemControl>("recentItemControl1").MruFiles.MruItemList.Cast<object>().Select(o => o.ToString());
@@ -367,6 +393,76 @@ INSERT INTO ttkGISLayerSQL VALUES ('Ytor', 5, '+init=epsg:3006 +proj=utm +zone=3
                 foreach (T inner in Find<T>(child)) yield return inner;
             }
         }
+
+        /// <summary>
+        /// Presses and releases a mouse button on the control through the X server, as a pointer
+        /// does: Mono reads the button events there, so Control.MouseButtons holds the button while
+        /// the control handles the press (a window message sent to the control leaves it at None).
+        /// The release goes to the form when the press has removed the control.
+        /// </summary>
+        private static void Click(Control target, MouseButtons button)
+        {
+            Form form = target.FindForm();
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            try
+            {
+                SendButton(display, target, button, true);
+                SendButton(display, target.IsDisposed ? form : target, button, false);
+            }
+            finally
+            {
+                XCloseDisplay(display);
+            }
+        }
+
+        private static int _clickTime;
+
+        private static void SendButton(IntPtr display, Control target, MouseButtons button, bool press)
+        {
+            // A ButtonPress (4) or ButtonRelease (5); each press lies a second after the last, so
+            // that no two make a double click.
+            var e = new XButtonEvent { Type = press ? 4 : 5, Window = target.Handle, X = 5, Y = 5, Button = button == MouseButtons.Right ? 3 : 1, SameScreen = true };
+            e.Time = (IntPtr)(press ? _clickTime += 1000 : _clickTime);
+            XSendEvent(display, e.Window, false, IntPtr.Zero, ref e);
+            XSync(display, false);
+            for (int i = 0; i < 200 && (Control.MouseButtons == button) != press; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        [StructLayout(LayoutKind.Sequential, Size = 192)]
+        private struct XButtonEvent
+        {
+            public int Type;
+            public IntPtr Serial;
+            public bool SendEvent;
+            public IntPtr Display;
+            public IntPtr Window;
+            public IntPtr Root;
+            public IntPtr Subwindow;
+            public IntPtr Time;
+            public int X;
+            public int Y;
+            public int XRoot;
+            public int YRoot;
+            public int State;
+            public int Button;
+            public bool SameScreen;
+        }
+
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+
+        [DllImport("libX11.so.6")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        [DllImport("libX11.so.6")]
+        private static extern int XSync(IntPtr display, bool discard);
+
+        [DllImport("libX11.so.6")]
+        private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref XButtonEvent e);
 
         /// <summary>
         /// Runs the action while a timer answers the modal windows it opens, in order; a window

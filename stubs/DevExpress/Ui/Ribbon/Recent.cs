@@ -2,7 +2,8 @@
 // (DevExpress.XtraBars.Ribbon: RecentItemControl, RecentStackPanel and the recent items). A plain
 // control with the main panel on the left and, on the right, the selected tab's panel (or the
 // default content panel). Each item is a clickable row; a click raises the item's ItemClick and the
-// control's ItemClick, a tab item becomes the selected tab, and a pin item's pin turns over.
+// control's ItemClick, a tab item becomes the selected tab, and a pin item's pin turns over. A pin
+// item's row answers the mouse-down, while the button is held.
 namespace DevExpress.XtraBars.Ribbon
 {
     using System;
@@ -200,7 +201,8 @@ namespace DevExpress.XtraBars.Ribbon
                 AutoEllipsis = true,
                 Tag = this,
             };
-            text.MouseUp += (s, e) => PerformClick();
+            // Pressed while the button is down, so that handlers can read Control.MouseButtons.
+            text.MouseDown += (s, e) => PerformClick();
             row.Controls.Add(text);
             if (PinButtonVisibility != RecentPinButtonVisibility.Never)
             {
