@@ -9,6 +9,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
@@ -191,9 +192,11 @@ INSERT INTO ttkGISLayerSQL VALUES ('Ytor', 5, '+init=epsg:3006 +proj=utm +zone=3
         public void Clear_EmptiesTheViewsAndDisablesTheDataButtons()
         {
             Load(false);
+            Assert.NotEqual(0, DiagramPoints());
 
             Call("ClearButtonItemClick", null, null);
 
+            Assert.Equal(0, DiagramPoints());
             Assert.Null(Get<GridControl>("gridControl1").DataSource);
             Assert.Null(Get<IDataImporter>("dataImporter"));
             Assert.False(Get<BarButtonItem>("barButtonItemCalculateVariables").Enabled);
@@ -326,6 +329,23 @@ INSERT INTO ttkGISLayerSQL VALUES ('Ytor', 5, '+init=epsg:3006 +proj=utm +zone=3
             recent.MruFiles.AddItem(file);
             Get<RibbonControl>("ribbonControl1").ShowApplicationButtonContentControl();
             return Find<Label>(recent).Single(l => l.Text.Contains(file));
+        }
+
+        /// <summary>The points that the charts of the diagrams tab draw.</summary>
+        private int DiagramPoints()
+        {
+            int count = 0;
+            foreach (ChartControl chart in Get<ForestDataChartsControl>("forestDataChartsControl").ChartControls.SelectMany(Find<ChartControl>))
+            {
+                using (var bitmap = new Bitmap(200, 150))
+                {
+                    chart.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
+                }
+
+                count += chart.Series.Sum(s => s.Points.Count);
+            }
+
+            return count;
         }
 
         private IEnumerable<string> RecentFiles()

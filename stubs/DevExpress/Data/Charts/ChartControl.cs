@@ -184,12 +184,13 @@ namespace DevExpress.XtraCharts
             IList chartRows = BoundData.GetList(dataSource);
             foreach (Series s in series)
             {
-                if (!s.IsBound(dataSource)) continue;
-                object source = s.DataSource ?? dataSource;
-                IList rows = s.DataSource != null ? BoundData.GetList(s.DataSource) : chartRows;
-                List<SeriesPoint> points = s.BuildPoints(rows, MemberResolver(rows, source), xy);
+                // Points added by code stay; a bound series without a data source has none.
+                if (!s.IsBound) continue;
                 s.Points.Clear();
-                s.Points.AddRange(points.ToArray());
+                object source = s.DataSource ?? dataSource;
+                if (source == null) continue;
+                IList rows = s.DataSource != null ? BoundData.GetList(s.DataSource) : chartRows;
+                s.Points.AddRange(s.BuildPoints(rows, MemberResolver(rows, source), xy).ToArray());
             }
 
             templateSeries.Clear();

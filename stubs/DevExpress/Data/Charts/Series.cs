@@ -418,10 +418,10 @@ namespace DevExpress.XtraCharts
             }
         }
 
-        internal bool IsBound(object chartDataSource)
+        /// <summary>Whether the series takes its points from data members rather than from code.</summary>
+        internal bool IsBound
         {
-            return (DataSource ?? chartDataSource) != null &&
-                   (!string.IsNullOrEmpty(ArgumentDataMember) || ValueDataMembers.Count > 0);
+            get { return !string.IsNullOrEmpty(ArgumentDataMember) || ValueDataMembers.Count > 0; }
         }
 
         internal string GetLegendText()
