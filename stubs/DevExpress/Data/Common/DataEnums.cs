@@ -14,13 +14,6 @@ namespace DevExpress.Data
         Boolean,
         Object
     }
-
-    public enum ColumnSortOrder
-    {
-        None,
-        Ascending,
-        Descending
-    }
 }
 
 namespace DevExpress.Data.PivotGrid

@@ -74,20 +74,6 @@ namespace DevExpress.XtraPivotGrid
             }
         }
 
-        /// <summary>Place among the visible fields of the same area, or -1 when hidden.</summary>
-        public int AreaIndex
-        {
-            get
-            {
-                if (Owner == null || !visible) return -1;
-                return Owner.Fields.GetFieldsByArea(area).IndexOf(this);
-            }
-            set
-            {
-                if (Owner != null) Owner.Fields.MoveInArea(this, value);
-            }
-        }
-
         public bool Visible
         {
             get { return visible; }
@@ -341,15 +327,6 @@ namespace DevExpress.XtraPivotGrid
         public List<PivotGridField> GetFieldsByArea(PivotArea area)
         {
             return fields.Where(f => f.Visible && f.Area == area).OrderBy(f => f.AreaStamp).ToList();
-        }
-
-        internal void MoveInArea(PivotGridField field, int index)
-        {
-            List<PivotGridField> inArea = fields.Where(f => f.Area == field.Area && f != field).OrderBy(f => f.AreaStamp).ToList();
-            index = Math.Max(0, Math.Min(index, inArea.Count));
-            inArea.Insert(index, field);
-            foreach (PivotGridField f in inArea) f.AreaStamp = owner.NextAreaStamp();
-            owner.LayoutChanged();
         }
 
         public IEnumerator<PivotGridField> GetEnumerator()

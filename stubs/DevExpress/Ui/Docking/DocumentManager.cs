@@ -299,22 +299,6 @@ namespace DevExpress.XtraBars.Docking2010.Views
 
         public virtual void EndInit() { }
 
-        /// <summary>Adds a document that shows the given control.</summary>
-        public BaseDocument AddDocument(Control control)
-        {
-            BaseDocument document = CreateDocument();
-            document.Control = control;
-            document.Caption = control != null ? control.Text : string.Empty;
-            Documents.Add(document);
-            return document;
-        }
-
-        public void ActivateDocument(Control control)
-        {
-            BaseDocument document = Documents[control];
-            if (document != null) SetActiveDocument(document);
-        }
-
         protected abstract BaseDocument CreateDocument();
 
         /// <summary>Builds the host control in the container and shows every document.</summary>

@@ -213,10 +213,6 @@ namespace DevExpress.XtraLayout
         }
     }
 
-    public class SimpleSeparator : BaseLayoutItem
-    {
-    }
-
     public class LayoutGroupItemCollection : IEnumerable<BaseLayoutItem>, IEnumerable
     {
         private readonly List<BaseLayoutItem> items = new List<BaseLayoutItem>();

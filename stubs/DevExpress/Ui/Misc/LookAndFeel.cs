@@ -105,13 +105,6 @@ namespace DevExpress.LookAndFeel
 
         public UserLookAndFeel LookAndFeel { get { return UserLookAndFeel.Default; } }
     }
-
-    public static class LookAndFeelHelper
-    {
-        public static void ForceDefaultLookAndFeelChanged()
-        {
-        }
-    }
 }
 
 namespace DevExpress.Skins
@@ -166,16 +159,6 @@ namespace DevExpress.UserSkins
         {
             IsRegistered = true;
             DevExpress.Skins.SkinManager.Default.RegisterAssembly(typeof(BonusSkins).Assembly);
-        }
-    }
-
-    public static class OfficeSkins
-    {
-        public static bool IsRegistered { get; private set; }
-
-        public static void Register()
-        {
-            IsRegistered = true;
         }
     }
 }

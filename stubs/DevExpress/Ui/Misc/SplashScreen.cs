@@ -21,11 +21,6 @@ namespace DevExpress.XtraSplashScreen
             ShowInTaskbar = false;
             TopMost = true;
         }
-
-        /// <summary>Handles a command sent through SplashScreenManager.SendCommand.</summary>
-        public virtual void ProcessCommand(Enum cmd, object arg)
-        {
-        }
     }
 
     /// <summary>The base of wait forms: a caption and a description.</summary>
@@ -43,10 +38,6 @@ namespace DevExpress.XtraSplashScreen
         }
 
         public virtual void SetDescription(string description)
-        {
-        }
-
-        public virtual void ProcessCommand(Enum cmd, object arg)
         {
         }
     }
@@ -88,7 +79,6 @@ namespace DevExpress.XtraSplashScreen
     {
         private static SplashScreenManager defaultManager;
         private readonly Form parentForm;
-        private readonly Type splashFormType;
         private Form splashForm;
 
         public SplashScreenManager()
@@ -103,7 +93,6 @@ namespace DevExpress.XtraSplashScreen
         public SplashScreenManager(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut)
         {
             this.parentForm = parentForm;
-            this.splashFormType = splashFormType;
             if (splashFormType != null && typeof(SplashScreen).IsAssignableFrom(splashFormType) && parentForm != null)
             {
                 ShowForm(splashFormType);
@@ -178,11 +167,6 @@ namespace DevExpress.XtraSplashScreen
             Show((Form)Activator.CreateInstance(formType), parentForm);
         }
 
-        public void ShowWaitForm()
-        {
-            Show((Form)Activator.CreateInstance(splashFormType ?? typeof(DemoWaitForm)), parentForm);
-        }
-
         public void CloseWaitForm()
         {
             CloseForm();
@@ -198,26 +182,6 @@ namespace DevExpress.XtraSplashScreen
                 form.Close();
                 form.Dispose();
             }
-        }
-
-        public void SetWaitFormCaption(string caption)
-        {
-            var waitForm = splashForm as WaitForm;
-            if (waitForm != null) waitForm.SetCaption(caption);
-        }
-
-        public void SetWaitFormDescription(string description)
-        {
-            var waitForm = splashForm as WaitForm;
-            if (waitForm != null) waitForm.SetDescription(description);
-        }
-
-        public void SendCommand(Enum cmd, object arg)
-        {
-            var splash = splashForm as SplashScreen;
-            if (splash != null) splash.ProcessCommand(cmd, arg);
-            var waitForm = splashForm as WaitForm;
-            if (waitForm != null) waitForm.ProcessCommand(cmd, arg);
         }
 
         private void Show(Form form, Form owner)

@@ -230,16 +230,6 @@ namespace DevExpress.XtraBars.Ribbon
         }
     }
 
-    public class RecentButtonItem : RecentItemBase
-    {
-        internal override Control CreateView()
-        {
-            var button = new Button { Text = Caption, AutoSize = true, Enabled = Enabled, Tag = this };
-            button.Click += (s, e) => PerformClick();
-            return button;
-        }
-    }
-
     /// <summary>A line between rows.</summary>
     public class RecentSeparatorItem : RecentItemBase
     {

@@ -194,12 +194,6 @@ namespace DevExpress.XtraBars.Ribbon
             }
         }
 
-        /// <summary>The header strip with the application button and page tabs (for tests and screenshots).</summary>
-        public ToolStrip HeaderStrip { get { EnsureBuilt(); return header; } }
-
-        /// <summary>The panel that shows the selected page's groups.</summary>
-        public Control PageArea { get { EnsureBuilt(); return pageArea; } }
-
         public bool IsApplicationButtonShown
         {
             get { return showApplicationButton != DefaultBoolean.False; }
@@ -235,12 +229,6 @@ namespace DevExpress.XtraBars.Ribbon
         public void BeginUpdate() { BeginInit(); }
 
         public void EndUpdate() { EndInit(); }
-
-        /// <summary>Presses the application button as a click would.</summary>
-        public void PerformApplicationButtonClick()
-        {
-            OnApplicationButtonClick();
-        }
 
         protected virtual void OnApplicationButtonClick()
         {
@@ -328,13 +316,6 @@ namespace DevExpress.XtraBars.Ribbon
             int captionWidth = TextRenderer.MeasureText(caption.Text, caption.Font).Width + 8;
             panel.Size = new Size(Math.Max(40, Math.Max(strip.PreferredSize.Width + 6, captionWidth)), 88);
             return panel;
-        }
-
-        /// <summary>The tool strips that show the selected page's groups (for tests and screenshots).</summary>
-        public IList<ToolStrip> GetGroupStrips()
-        {
-            EnsureBuilt();
-            return pageArea.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<ToolStrip>()).ToList();
         }
     }
 
@@ -662,15 +643,6 @@ namespace DevExpress.XtraBars.Ribbon
 
 namespace DevExpress.XtraBars.Ribbon.ViewInfo
 {
+    /// <summary>003's MRU imports this namespace and uses nothing in it; this type keeps it.</summary>
     public enum RibbonHitTest { None, PageHeader, PageGroup, Item, ApplicationButton }
-
-    /// <summary>What lies under a point of a ribbon.</summary>
-    public class RibbonHitInfo
-    {
-        public RibbonHitTest HitTest { get; set; }
-
-        public DevExpress.XtraBars.BarItemLink Item { get; set; }
-
-        public RibbonPage Page { get; set; }
-    }
 }

@@ -107,11 +107,6 @@ namespace DevExpress.Utils
             BorderColor = Color.Empty;
         }
 
-        public AppearanceObject(string name) : this()
-        {
-            Name = name;
-        }
-
         /// <summary>Raised when a value changes, so the owner can repaint.</summary>
         public event EventHandler Changed;
 
@@ -237,13 +232,6 @@ namespace DevExpress.Utils
         public void Dispose()
         {
         }
-    }
-
-    /// <summary>An appearance with the extra options of grid-like views.</summary>
-    public class AppearanceObjectEx : AppearanceObject
-    {
-        public AppearanceObjectEx() { }
-        public AppearanceObjectEx(string name) : base(name) { }
     }
 
     /// <summary>A format type and format string that turn a value into display text.</summary>

@@ -167,13 +167,6 @@ namespace DevExpress.Utils
             return images.Count - 1;
         }
 
-        public int Add(Image image, string key)
-        {
-            int index = Add(image);
-            keys[index] = key ?? string.Empty;
-            return index;
-        }
-
         public void AddRange(Image[] range)
         {
             foreach (Image image in range) Add(image);
@@ -260,30 +253,10 @@ namespace DevExpress.Utils
             }
         }
 
-        public int AddImage(Image image)
-        {
-            int index = images.Add(image);
-            OnChanged();
-            return index;
-        }
-
-        public int AddImage(Image image, string key)
-        {
-            int index = images.Add(image, key);
-            OnChanged();
-            return index;
-        }
-
         /// <summary>Puts an image from the gallery at the index under the name.</summary>
         public void InsertGalleryImage(string name, string resourceName, Image image, int index)
         {
             images.Insert(index, image ?? DevExpress.Images.ImageResourceCache.Default.GetImage(resourceName), name);
-            OnChanged();
-        }
-
-        public void InsertImage(Image image, string name, Type resourceType, string resourceName, int index)
-        {
-            images.Insert(index, image, name);
             OnChanged();
         }
 
@@ -318,11 +291,6 @@ namespace DevExpress.Utils
             var list = imageList as System.Windows.Forms.ImageList;
             if (list != null && index < list.Images.Count) return list.Images[index];
             return null;
-        }
-
-        public static bool IsImageListImageExists(object imageList, int index)
-        {
-            return GetImageListImage(imageList, index) != null;
         }
     }
 

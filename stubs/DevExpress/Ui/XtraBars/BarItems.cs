@@ -702,16 +702,8 @@ namespace DevExpress.XtraBars
 
 namespace DevExpress.XtraBars.ViewInfo
 {
-    /// <summary>Where a link is drawn.</summary>
+    /// <summary>003's MRU imports this namespace and uses nothing in it; this type keeps it.</summary>
     public class BarLinkViewInfo
     {
-        public BarLinkViewInfo(BarItemLink link)
-        {
-            Link = link;
-        }
-
-        public BarItemLink Link { get; private set; }
-
-        public System.Drawing.Rectangle Bounds { get; set; }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the DevExpress WinForms forms and simple controls (DevExpress.XtraEditors:
-// XtraForm, XtraUserControl, LabelControl, SimpleButton, PanelControl, GroupControl,
+// XtraForm, XtraUserControl, LabelControl, SimpleButton, PanelControl,
 // SplitContainerControl, ListBoxControl, CheckedListBoxControl). Plain Windows Forms controls
 // underneath, with the appearance and style-controller members that the designers set.
 namespace DevExpress.XtraEditors
@@ -198,25 +198,6 @@ namespace DevExpress.XtraEditors
         public void BeginInit() { }
 
         public void EndInit() { }
-    }
-
-    /// <summary>A panel with a caption.</summary>
-    public class GroupControl : PanelControl
-    {
-        public GroupControl()
-        {
-            Padding = new Padding(2, 20, 2, 2);
-        }
-
-        public bool ShowCaption { get; set; } = true;
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            base.OnPaint(e);
-            if (!ShowCaption) return;
-            e.Graphics.FillRectangle(SystemBrushes.Control, 0, 0, Width, 18);
-            TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(4, 0, Width - 8, 18), ForeColor, TextFormatFlags.VerticalCenter);
-        }
     }
 
     public enum SplitPanelVisibility { Both, Panel1, Panel2 }
@@ -459,11 +440,6 @@ namespace DevExpress.XtraEditors
                 foreach (CheckedListBoxItem item in Items) if (item.CheckState == CheckState.Checked) count++;
                 return count;
             }
-        }
-
-        public void CheckAll()
-        {
-            foreach (CheckedListBoxItem item in Items) item.CheckState = CheckState.Checked;
         }
 
         public void UnCheckAll()

@@ -548,13 +548,6 @@ namespace DevExpress.XtraEditors
             EditValue = value;
         }
 
-        public void CheckAll()
-        {
-            var item = (RepositoryItemCheckedComboBoxEdit)base.Properties;
-            foreach (CheckedListBoxItem listItem in item.Items) listItem.CheckState = CheckState.Checked;
-            EditValue = item.GetCheckedItemsText();
-        }
-
         protected override PopupBaseForm CreatePopupForm()
         {
             return new CheckedPopupContainerForm(this);

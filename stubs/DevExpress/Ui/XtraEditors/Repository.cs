@@ -919,8 +919,6 @@ namespace DevExpress.XtraEditors.Repository
         }
     }
 
-    public enum PopupCloseMode { Normal, Cancel, Immediate, ButtonClick, CloseUpKey }
-
     public class RepositoryItemPopupBase : RepositoryItemButtonEdit
     {
         public RepositoryItemPopupBase()
@@ -1276,15 +1274,5 @@ namespace DevExpress.XtraEditors.Repository
 
         public IEnumerator<RepositoryItem> GetEnumerator() { return items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
-    }
-
-    /// <summary>A component that keeps repository items for several controls.</summary>
-    public class PersistentRepository : Component
-    {
-        public PersistentRepository() { Items = new RepositoryItemCollection(); }
-
-        public PersistentRepository(IContainer container) : this() { if (container != null) container.Add(this); }
-
-        public RepositoryItemCollection Items { get; private set; }
     }
 }
