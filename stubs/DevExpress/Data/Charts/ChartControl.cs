@@ -53,18 +53,13 @@ namespace DevExpress.XtraCharts
             get { return dataSource; }
             set
             {
+                // A pivot grid source tells of changes itself; a list source through its ListChanged.
                 var oldPivot = dataSource as PivotGridControl;
                 if (oldPivot != null) oldPivot.ChartDataChanged -= PivotChartDataChanged;
-                var oldList = BoundData.GetList(dataSource) as IBindingList;
-                if (oldList != null && oldPivot == null) oldList.ListChanged -= BoundListChanged;
-                dataSource = value;
-                var pivot = dataSource as PivotGridControl;
+                var pivot = value as PivotGridControl;
                 if (pivot != null) pivot.ChartDataChanged += PivotChartDataChanged;
-                else
-                {
-                    var list = BoundData.GetList(dataSource) as IBindingList;
-                    if (list != null) list.ListChanged += BoundListChanged;
-                }
+                BoundData.MoveListChanged(oldPivot == null ? dataSource : null, pivot == null ? value : null, BoundListChanged);
+                dataSource = value;
                 BindingChanged();
             }
         }

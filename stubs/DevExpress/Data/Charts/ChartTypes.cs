@@ -2,7 +2,6 @@
 // titles, legend, data filters and event arguments that the chart control stand-in uses.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using DevExpress.Utils;
@@ -483,59 +482,13 @@ namespace DevExpress.XtraCharts
         public Color TextColor { get; set; }
     }
 
-    public class ChartTitleCollection : IEnumerable<ChartTitle>
+    public class ChartTitleCollection : OwnedItemCollection<ChartTitle>
     {
-        private readonly List<ChartTitle> titles = new List<ChartTitle>();
         internal event EventHandler Changed;
 
-        public int Count
-        {
-            get { return titles.Count; }
-        }
-
-        public ChartTitle this[int index]
-        {
-            get { return titles[index]; }
-        }
-
-        public int Add(ChartTitle title)
-        {
-            titles.Add(title);
-            OnChanged();
-            return titles.Count - 1;
-        }
-
-        public void AddRange(ChartTitle[] range)
-        {
-            titles.AddRange(range);
-            OnChanged();
-        }
-
-        public void Remove(ChartTitle title)
-        {
-            titles.Remove(title);
-            OnChanged();
-        }
-
-        public void Clear()
-        {
-            titles.Clear();
-            OnChanged();
-        }
-
-        private void OnChanged()
+        protected override void OnChanged()
         {
             if (Changed != null) Changed(this, EventArgs.Empty);
-        }
-
-        public IEnumerator<ChartTitle> GetEnumerator()
-        {
-            return titles.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 
@@ -592,50 +545,8 @@ namespace DevExpress.XtraCharts
         }
     }
 
-    public class DataFilterCollection : IEnumerable<DataFilter>
+    public class DataFilterCollection : OwnedItemCollection<DataFilter>
     {
-        private readonly List<DataFilter> filters = new List<DataFilter>();
-
-        public int Count
-        {
-            get { return filters.Count; }
-        }
-
-        public DataFilter this[int index]
-        {
-            get { return filters[index]; }
-        }
-
-        public int Add(DataFilter filter)
-        {
-            filters.Add(filter);
-            return filters.Count - 1;
-        }
-
-        public void AddRange(DataFilter[] range)
-        {
-            filters.AddRange(range);
-        }
-
-        public void Remove(DataFilter filter)
-        {
-            filters.Remove(filter);
-        }
-
-        public void Clear()
-        {
-            filters.Clear();
-        }
-
-        public IEnumerator<DataFilter> GetEnumerator()
-        {
-            return filters.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
-        }
     }
 
     /// <summary>Raised for each series as the chart is drawn; LegendText may be changed.</summary>

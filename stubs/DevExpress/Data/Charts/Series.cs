@@ -45,50 +45,8 @@ namespace DevExpress.XtraCharts
         }
     }
 
-    public class SeriesPointCollection : IEnumerable<SeriesPoint>
+    public class SeriesPointCollection : OwnedItemCollection<SeriesPoint>
     {
-        private readonly List<SeriesPoint> points = new List<SeriesPoint>();
-
-        public int Count
-        {
-            get { return points.Count; }
-        }
-
-        public SeriesPoint this[int index]
-        {
-            get { return points[index]; }
-        }
-
-        public int Add(SeriesPoint point)
-        {
-            points.Add(point);
-            return points.Count - 1;
-        }
-
-        public void AddRange(SeriesPoint[] range)
-        {
-            points.AddRange(range);
-        }
-
-        public void Remove(SeriesPoint point)
-        {
-            points.Remove(point);
-        }
-
-        public void Clear()
-        {
-            points.Clear();
-        }
-
-        public IEnumerator<SeriesPoint> GetEnumerator()
-        {
-            return points.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
-        }
     }
 
     public class ValueDataMemberCollection : IEnumerable<string>
@@ -435,92 +393,24 @@ namespace DevExpress.XtraCharts
         }
     }
 
-    public class SeriesCollection : IEnumerable<Series>
+    public class SeriesCollection : OwnedItemCollection<Series>
     {
-        private readonly List<Series> series = new List<Series>();
         internal event EventHandler Changed;
-
-        public int Count
-        {
-            get { return series.Count; }
-        }
-
-        public Series this[int index]
-        {
-            get { return series[index]; }
-        }
 
         /// <summary>Series with this name, or null.</summary>
         public Series this[string name]
         {
-            get { return series.Find(s => s.Name == name); }
-        }
-
-        public int Add(Series item)
-        {
-            series.Add(item);
-            OnChanged();
-            return series.Count - 1;
-        }
-
-        public void AddRange(Series[] range)
-        {
-            series.AddRange(range);
-            OnChanged();
-        }
-
-        public void Insert(int index, Series item)
-        {
-            series.Insert(index, item);
-            OnChanged();
-        }
-
-        public void Remove(Series item)
-        {
-            series.Remove(item);
-            OnChanged();
-        }
-
-        public void RemoveAt(int index)
-        {
-            series.RemoveAt(index);
-            OnChanged();
-        }
-
-        public void Clear()
-        {
-            series.Clear();
-            OnChanged();
-        }
-
-        public int IndexOf(Series item)
-        {
-            return series.IndexOf(item);
-        }
-
-        public bool Contains(Series item)
-        {
-            return series.Contains(item);
+            get { return items.Find(s => s.Name == name); }
         }
 
         public Series[] ToArray()
         {
-            return series.ToArray();
+            return items.ToArray();
         }
 
-        private void OnChanged()
+        protected override void OnChanged()
         {
             if (Changed != null) Changed(this, EventArgs.Empty);
-        }
-
-        public IEnumerator<Series> GetEnumerator()
-        {
-            return series.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 }

@@ -29,6 +29,15 @@ namespace DevExpress.Data.Utils
             return null;
         }
 
+        /// <summary>Moves a ListChanged handler from the old data source's list to the new one's.</summary>
+        public static void MoveListChanged(object oldSource, object newSource, ListChangedEventHandler handler)
+        {
+            var oldList = GetList(oldSource) as IBindingList;
+            if (oldList != null) oldList.ListChanged -= handler;
+            var newList = GetList(newSource) as IBindingList;
+            if (newList != null) newList.ListChanged += handler;
+        }
+
         /// <summary>Public properties of the list's items, in declaration order.</summary>
         public static PropertyDescriptorCollection GetProperties(IList list)
         {

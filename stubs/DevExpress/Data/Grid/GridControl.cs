@@ -2,10 +2,10 @@
 // source through its main view (a GridView), one column per public property.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.Data.Utils;
+using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
@@ -38,11 +38,8 @@ namespace DevExpress.XtraGrid
             get { return dataSource; }
             set
             {
-                var oldList = BoundData.GetList(dataSource) as IBindingList;
-                if (oldList != null) oldList.ListChanged -= BoundListChanged;
+                BoundData.MoveListChanged(dataSource, value, BoundListChanged);
                 dataSource = value;
-                var newList = BoundData.GetList(dataSource) as IBindingList;
-                if (newList != null) newList.ListChanged += BoundListChanged;
                 if (mainView != null) mainView.DataSourceChanged();
                 canvas.TableChanged();
             }
@@ -224,47 +221,13 @@ namespace DevExpress.XtraGrid
         public bool Enabled { get; set; } = true;
     }
 
-    public class GridFormatRuleCollection : IEnumerable<GridFormatRule>
+    public class GridFormatRuleCollection : OwnedItemCollection<GridFormatRule>
     {
-        private readonly List<GridFormatRule> rules = new List<GridFormatRule>();
         internal event EventHandler Changed;
 
-        public int Count
+        protected override void OnChanged()
         {
-            get { return rules.Count; }
-        }
-
-        public GridFormatRule this[int index]
-        {
-            get { return rules[index]; }
-        }
-
-        public void Add(GridFormatRule rule)
-        {
-            rules.Add(rule);
             if (Changed != null) Changed(this, EventArgs.Empty);
-        }
-
-        public void Remove(GridFormatRule rule)
-        {
-            rules.Remove(rule);
-            if (Changed != null) Changed(this, EventArgs.Empty);
-        }
-
-        public void Clear()
-        {
-            rules.Clear();
-            if (Changed != null) Changed(this, EventArgs.Empty);
-        }
-
-        public IEnumerator<GridFormatRule> GetEnumerator()
-        {
-            return rules.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 }

@@ -90,11 +90,8 @@ namespace DevExpress.XtraPivotGrid
             get { return dataSource; }
             set
             {
-                var oldList = BoundData.GetList(dataSource) as IBindingList;
-                if (oldList != null) oldList.ListChanged -= BoundListChanged;
+                BoundData.MoveListChanged(dataSource, value, BoundListChanged);
                 dataSource = value;
-                var newList = BoundData.GetList(dataSource) as IBindingList;
-                if (newList != null) newList.ListChanged += BoundListChanged;
                 cells.ClearSelection();
                 LayoutChanged();
             }

@@ -3,7 +3,6 @@
 // child rows named "Parent.Child"), formats each value by the row's format, editor or the default
 // editor for its type, and exports the rows to CSV, text, XLS and XLSX.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -84,26 +83,9 @@ namespace DevExpress.XtraVerticalGrid
         public RepositoryItem Edit { get; private set; }
     }
 
-    public class PGridDefaultEditors : IEnumerable<DefaultEditor>
+    public class PGridDefaultEditors : OwnedItemCollection<DefaultEditor>
     {
-        private readonly List<DefaultEditor> editors = new List<DefaultEditor>();
         internal event EventHandler Changed;
-
-        public int Count
-        {
-            get { return editors.Count; }
-        }
-
-        public DefaultEditor this[int index]
-        {
-            get { return editors[index]; }
-        }
-
-        public void Add(DefaultEditor editor)
-        {
-            editors.Add(editor);
-            if (Changed != null) Changed(this, EventArgs.Empty);
-        }
 
         public void Add(Type editingType, RepositoryItem edit)
         {
@@ -114,19 +96,14 @@ namespace DevExpress.XtraVerticalGrid
         {
             get
             {
-                DefaultEditor editor = editors.LastOrDefault(e => e.EditingType == editingType);
+                DefaultEditor editor = items.LastOrDefault(e => e.EditingType == editingType);
                 return editor == null ? null : editor.Edit;
             }
         }
 
-        public IEnumerator<DefaultEditor> GetEnumerator()
+        protected override void OnChanged()
         {
-            return editors.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
+            if (Changed != null) Changed(this, EventArgs.Empty);
         }
     }
 

@@ -130,10 +130,9 @@ namespace DevExpress.XtraBars.Docking2010.Base
 namespace DevExpress.XtraBars.Docking2010.Views
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
     using System.ComponentModel;
     using System.Windows.Forms;
+    using DevExpress.Utils;
 
     public class QueryControlEventArgs : EventArgs
     {
@@ -212,9 +211,8 @@ namespace DevExpress.XtraBars.Docking2010.Views
         public void EndInit() { }
     }
 
-    public class BaseDocumentCollection : IEnumerable<BaseDocument>, IEnumerable
+    public class BaseDocumentCollection : OwnedItemCollection<BaseDocument>
     {
-        private readonly List<BaseDocument> documents = new List<BaseDocument>();
         private readonly BaseView view;
 
         internal BaseDocumentCollection(BaseView view)
@@ -222,43 +220,13 @@ namespace DevExpress.XtraBars.Docking2010.Views
             this.view = view;
         }
 
-        public int Count { get { return documents.Count; } }
-
-        public BaseDocument this[int index] { get { return documents[index]; } }
-
-        public BaseDocument this[Control control] { get { return documents.Find(d => d.Control == control); } }
-
-        public void Add(BaseDocument document)
+        protected override void Attach(BaseDocument document)
         {
-            if (documents.Contains(document)) return;
-            documents.Add(document);
             document.View = view;
             view.OnDocumentAdded(document);
         }
 
-        public void AddRange(BaseDocument[] range)
-        {
-            foreach (BaseDocument document in range) Add(document);
-        }
-
-        public bool Remove(BaseDocument document)
-        {
-            if (!documents.Remove(document)) return false;
-            view.OnDocumentRemoved(document);
-            return true;
-        }
-
-        public void Clear()
-        {
-            foreach (BaseDocument document in documents.ToArray()) Remove(document);
-        }
-
-        public bool Contains(BaseDocument document) { return documents.Contains(document); }
-
-        public int IndexOf(BaseDocument document) { return documents.IndexOf(document); }
-
-        public IEnumerator<BaseDocument> GetEnumerator() { return ((IEnumerable<BaseDocument>)documents.ToArray()).GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void Detach(BaseDocument document) { view.OnDocumentRemoved(document); }
     }
 
     /// <summary>The base of the views: documents, the control each shows, and activation.</summary>

@@ -58,7 +58,6 @@ namespace DevExpress.XtraLayout.Converter
 namespace DevExpress.XtraLayout
 {
     using System;
-    using System.Collections;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
@@ -213,9 +212,8 @@ namespace DevExpress.XtraLayout
         }
     }
 
-    public class LayoutGroupItemCollection : IEnumerable<BaseLayoutItem>, IEnumerable
+    public class LayoutGroupItemCollection : OwnedItemCollection<BaseLayoutItem>
     {
-        private readonly List<BaseLayoutItem> items = new List<BaseLayoutItem>();
         private readonly LayoutGroup group;
 
         internal LayoutGroupItemCollection(LayoutGroup group)
@@ -223,37 +221,11 @@ namespace DevExpress.XtraLayout
             this.group = group;
         }
 
-        public int Count { get { return items.Count; } }
+        protected override void Attach(BaseLayoutItem item) { item.Parent = group; }
 
-        public BaseLayoutItem this[int index] { get { return items[index]; } }
+        protected override void Detach(BaseLayoutItem item) { item.Parent = null; }
 
-        public void Add(BaseLayoutItem item)
-        {
-            items.Add(item);
-            item.Parent = group;
-            group.OnItemsChanged();
-        }
-
-        public void AddRange(BaseLayoutItem[] range)
-        {
-            foreach (BaseLayoutItem item in range)
-            {
-                items.Add(item);
-                item.Parent = group;
-            }
-            group.OnItemsChanged();
-        }
-
-        public void Remove(BaseLayoutItem item)
-        {
-            if (items.Remove(item)) item.Parent = null;
-            group.OnItemsChanged();
-        }
-
-        public bool Contains(BaseLayoutItem item) { return items.Contains(item); }
-
-        public IEnumerator<BaseLayoutItem> GetEnumerator() { return ((IEnumerable<BaseLayoutItem>)items.ToArray()).GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void OnChanged() { group.OnItemsChanged(); }
     }
 
     /// <summary>A group of items; its items' locations are inside its padding.</summary>

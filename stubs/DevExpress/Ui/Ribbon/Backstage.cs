@@ -6,12 +6,11 @@
 namespace DevExpress.XtraBars.Ribbon
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
     using System.Linq;
     using System.Windows.Forms;
+    using DevExpress.Utils;
 
     public class BackstageViewItemEventArgs : EventArgs
     {
@@ -177,7 +176,7 @@ namespace DevExpress.XtraBars.Ribbon
 
         protected override void Attach(BackstageViewItemBase item) { item.Control = owner; }
 
-        protected override void Changed() { owner.RebuildItems(); }
+        protected override void OnChanged() { owner.RebuildItems(); }
     }
 
     /// <summary>The full-window application menu of a ribbon: items on the left, tab content on the right.</summary>

@@ -7,8 +7,6 @@
 namespace DevExpress.XtraBars.Ribbon
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
     using System.Linq;
@@ -275,9 +273,8 @@ namespace DevExpress.XtraBars.Ribbon
         }
     }
 
-    public class RecentItemBaseCollection : IEnumerable<RecentItemBase>, IEnumerable
+    public class RecentItemBaseCollection : OwnedItemCollection<RecentItemBase>
     {
-        private readonly List<RecentItemBase> items = new List<RecentItemBase>();
         private readonly RecentPanelBase panel;
 
         internal RecentItemBaseCollection(RecentPanelBase panel)
@@ -285,59 +282,11 @@ namespace DevExpress.XtraBars.Ribbon
             this.panel = panel;
         }
 
-        public int Count { get { return items.Count; } }
+        protected override void Attach(RecentItemBase item) { item.OwnerPanel = panel; }
 
-        public RecentItemBase this[int index] { get { return items[index]; } }
+        protected override void Detach(RecentItemBase item) { item.OwnerPanel = null; }
 
-        public int Add(RecentItemBase item)
-        {
-            items.Add(item);
-            item.OwnerPanel = panel;
-            panel.OnChanged();
-            return items.Count - 1;
-        }
-
-        public void AddRange(RecentItemBase[] range)
-        {
-            foreach (RecentItemBase item in range)
-            {
-                items.Add(item);
-                item.OwnerPanel = panel;
-            }
-            panel.OnChanged();
-        }
-
-        public void Insert(int index, RecentItemBase item)
-        {
-            items.Insert(Math.Max(0, Math.Min(index, items.Count)), item);
-            item.OwnerPanel = panel;
-            panel.OnChanged();
-        }
-
-        public void Remove(RecentItemBase item)
-        {
-            if (items.Remove(item)) item.OwnerPanel = null;
-            panel.OnChanged();
-        }
-
-        public void RemoveAt(int index)
-        {
-            Remove(items[index]);
-        }
-
-        public void Clear()
-        {
-            foreach (RecentItemBase item in items) item.OwnerPanel = null;
-            items.Clear();
-            panel.OnChanged();
-        }
-
-        public bool Contains(RecentItemBase item) { return items.Contains(item); }
-
-        public int IndexOf(RecentItemBase item) { return items.IndexOf(item); }
-
-        public IEnumerator<RecentItemBase> GetEnumerator() { return ((IEnumerable<RecentItemBase>)items.ToArray()).GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void OnChanged() { panel.OnChanged(); }
     }
 
     /// <summary>A column of recent items.</summary>

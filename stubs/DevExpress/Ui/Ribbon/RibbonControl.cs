@@ -7,7 +7,6 @@
 namespace DevExpress.XtraBars.Ribbon
 {
     using System;
-    using System.Collections;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
@@ -380,64 +379,6 @@ namespace DevExpress.XtraBars.Ribbon
         }
     }
 
-    /// <summary>
-    /// A list whose items belong to an owner: each added item is attached to it, and every change
-    /// tells the owner. The ribbon's and the backstage's collections share it.
-    /// </summary>
-    public abstract class OwnedItemCollection<T> : IEnumerable<T>, IEnumerable
-    {
-        protected readonly List<T> items = new List<T>();
-
-        public int Count { get { return items.Count; } }
-
-        public T this[int index] { get { return items[index]; } }
-
-        public int Add(T item)
-        {
-            items.Add(item);
-            Attach(item);
-            Changed();
-            return items.Count - 1;
-        }
-
-        public void AddRange(T[] range)
-        {
-            foreach (T item in range) Add(item);
-        }
-
-        public void Insert(int index, T item)
-        {
-            items.Insert(index, item);
-            Attach(item);
-            Changed();
-        }
-
-        public void Remove(T item)
-        {
-            items.Remove(item);
-            Changed();
-        }
-
-        public void Clear()
-        {
-            items.Clear();
-            Changed();
-        }
-
-        public bool Contains(T item) { return items.Contains(item); }
-
-        public int IndexOf(T item) { return items.IndexOf(item); }
-
-        /// <summary>Makes the item know its owner.</summary>
-        protected abstract void Attach(T item);
-
-        /// <summary>Tells the owner that the list changed.</summary>
-        protected abstract void Changed();
-
-        public IEnumerator<T> GetEnumerator() { return ((IEnumerable<T>)items.ToArray()).GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
-    }
-
     public class RibbonPageCollection : OwnedItemCollection<RibbonPage>
     {
         private readonly RibbonControl ribbon;
@@ -458,7 +399,7 @@ namespace DevExpress.XtraBars.Ribbon
             foreach (RibbonPageGroup group in page.Groups) group.Page = page;
         }
 
-        protected override void Changed()
+        protected override void OnChanged()
         {
             RibbonControl owner = ribbon ?? (category != null ? category.Ribbon : null);
             if (owner != null) owner.RequestRebuild();
@@ -546,7 +487,7 @@ namespace DevExpress.XtraBars.Ribbon
 
         protected override void Attach(RibbonPageGroup group) { group.Page = page; }
 
-        protected override void Changed() { page.RequestRebuild(); }
+        protected override void OnChanged() { page.RequestRebuild(); }
     }
 
     /// <summary>A set of contextual pages; hiding it hides its pages.</summary>
@@ -604,7 +545,7 @@ namespace DevExpress.XtraBars.Ribbon
 
         protected override void Attach(RibbonPageCategory category) { category.Ribbon = ribbon; }
 
-        protected override void Changed() { ribbon.RequestRebuild(); }
+        protected override void OnChanged() { ribbon.RequestRebuild(); }
     }
 
     /// <summary>The status bar under a ribbon form: a tool strip of item links.</summary>

@@ -636,9 +636,8 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>The items of a bar manager or ribbon.</summary>
-    public class BarItems : IEnumerable<BarItem>, IEnumerable
+    public class BarItems : OwnedItemCollection<BarItem>
     {
-        private readonly List<BarItem> items = new List<BarItem>();
         private readonly Action<BarItem> attach;
 
         internal BarItems(Action<BarItem> attach)
@@ -646,56 +645,18 @@ namespace DevExpress.XtraBars
             this.attach = attach;
         }
 
-        public int Count { get { return items.Count; } }
-
-        public BarItem this[int index] { get { return items[index]; } }
-
         public BarItem this[string name] { get { return items.Find(i => i.Name == name); } }
-
-        public int Add(BarItem item)
-        {
-            if (!items.Contains(item))
-            {
-                items.Add(item);
-                attach(item);
-            }
-            return items.IndexOf(item);
-        }
-
-        public void AddRange(BarItem[] range)
-        {
-            foreach (BarItem item in range) Add(item);
-        }
-
-        public void Remove(BarItem item)
-        {
-            if (!items.Remove(item)) return;
-            foreach (BarItemLink link in item.Links) link.Links.Remove(link);
-        }
-
-        public bool Contains(BarItem item)
-        {
-            return items.Contains(item);
-        }
-
-        public int IndexOf(BarItem item)
-        {
-            return items.IndexOf(item);
-        }
 
         public BarItem FindById(int id)
         {
             return items.Find(i => i.Id == id);
         }
 
-        public IEnumerator<BarItem> GetEnumerator()
-        {
-            return ((IEnumerable<BarItem>)items.ToArray()).GetEnumerator();
-        }
+        protected override void Attach(BarItem item) { attach(item); }
 
-        IEnumerator IEnumerable.GetEnumerator()
+        protected override void Detach(BarItem item)
         {
-            return GetEnumerator();
+            foreach (BarItemLink link in item.Links) link.Links.Remove(link);
         }
     }
 }

@@ -5,7 +5,6 @@
 namespace DevExpress.XtraBars
 {
     using System;
-    using System.Collections;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
@@ -231,9 +230,8 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>The designer's link records of a bar; each one becomes a link at once.</summary>
-    public class LinksInfo : IEnumerable<LinkPersistInfo>
+    public class LinksInfo : OwnedItemCollection<LinkPersistInfo>
     {
-        private readonly List<LinkPersistInfo> infos = new List<LinkPersistInfo>();
         private readonly Bar bar;
 
         internal LinksInfo(Bar bar)
@@ -241,26 +239,11 @@ namespace DevExpress.XtraBars
             this.bar = bar;
         }
 
-        public int Count { get { return infos.Count; } }
-
-        public void Add(LinkPersistInfo info)
-        {
-            infos.Add(info);
-            bar.ItemLinks.Add(info.Item, info.BeginGroup);
-        }
-
-        public void AddRange(LinkPersistInfo[] range)
-        {
-            foreach (LinkPersistInfo info in range) Add(info);
-        }
-
-        public IEnumerator<LinkPersistInfo> GetEnumerator() { return infos.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void Attach(LinkPersistInfo info) { bar.ItemLinks.Add(info.Item, info.BeginGroup); }
     }
 
-    public class Bars : IEnumerable<Bar>
+    public class Bars : OwnedItemCollection<Bar>
     {
-        private readonly List<Bar> bars = new List<Bar>();
         private readonly BarManager manager;
 
         internal Bars(BarManager manager)
@@ -268,34 +251,15 @@ namespace DevExpress.XtraBars
             this.manager = manager;
         }
 
-        public int Count { get { return bars.Count; } }
+        public Bar this[string name] { get { return items.Find(b => b.BarName == name); } }
 
-        public Bar this[int index] { get { return bars[index]; } }
-
-        public Bar this[string name] { get { return bars.Find(b => b.BarName == name); } }
-
-        public int Add(Bar bar)
+        protected override void Attach(Bar bar)
         {
-            bars.Add(bar);
             bar.Manager = manager;
             bar.ItemLinks.CollectionChanged += (s, e) => manager.RebuildBars();
-            manager.RebuildBars();
-            return bars.Count - 1;
         }
 
-        public void AddRange(Bar[] range)
-        {
-            foreach (Bar bar in range) Add(bar);
-        }
-
-        public void Remove(Bar bar)
-        {
-            bars.Remove(bar);
-            manager.RebuildBars();
-        }
-
-        public IEnumerator<Bar> GetEnumerator() { return bars.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void OnChanged() { manager.RebuildBars(); }
     }
 
     /// <summary>A docking area of a form for bars; the stand-in places bars as tool strips.</summary>
@@ -313,9 +277,8 @@ namespace DevExpress.XtraBars
         public BarManager Manager { get; set; }
     }
 
-    public class BarDockControls : IEnumerable<BarDockControl>
+    public class BarDockControls : OwnedItemCollection<BarDockControl>
     {
-        private readonly List<BarDockControl> controls = new List<BarDockControl>();
         private readonly BarManager manager;
 
         internal BarDockControls(BarManager manager)
@@ -323,18 +286,7 @@ namespace DevExpress.XtraBars
             this.manager = manager;
         }
 
-        public int Count { get { return controls.Count; } }
-
-        public BarDockControl this[int index] { get { return controls[index]; } }
-
-        public void Add(BarDockControl control)
-        {
-            controls.Add(control);
-            control.Manager = manager;
-        }
-
-        public IEnumerator<BarDockControl> GetEnumerator() { return controls.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void Attach(BarDockControl control) { control.Manager = manager; }
     }
 
     /// <summary>Keeps the items, bars and repository items of a form and shows its bars.</summary>

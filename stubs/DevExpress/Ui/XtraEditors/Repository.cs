@@ -9,6 +9,7 @@ namespace DevExpress.XtraEditors.Controls
     using System.Collections.Generic;
     using System.Drawing;
     using System.Windows.Forms;
+    using DevExpress.Utils;
 
     public enum ButtonPredefines { Glyph, Close, Right, Left, Up, Down, Ellipsis, Combo, SpinUp, SpinDown, SpinRight, SpinLeft, Plus, Minus, Redo, Undo, Delete, OK, Search, Clear, Separator, DropDown }
 
@@ -67,44 +68,18 @@ namespace DevExpress.XtraEditors.Controls
         }
     }
 
-    public class EditorButtonCollection : IEnumerable<EditorButton>
+    public class EditorButtonCollection : OwnedItemCollection<EditorButton>
     {
-        private readonly List<EditorButton> buttons = new List<EditorButton>();
-
         public event EventHandler CollectionChanged;
-
-        public int Count { get { return buttons.Count; } }
-
-        public EditorButton this[int index] { get { return buttons[index]; } }
-
-        public int Add(EditorButton button)
-        {
-            buttons.Add(button);
-            CollectionChanged?.Invoke(this, EventArgs.Empty);
-            return buttons.Count - 1;
-        }
-
-        public void AddRange(EditorButton[] range)
-        {
-            buttons.AddRange(range);
-            CollectionChanged?.Invoke(this, EventArgs.Empty);
-        }
-
-        public void Clear()
-        {
-            buttons.Clear();
-            CollectionChanged?.Invoke(this, EventArgs.Empty);
-        }
 
         public void Assign(EditorButtonCollection source)
         {
-            buttons.Clear();
-            if (source != null) buttons.AddRange(source.buttons);
-            CollectionChanged?.Invoke(this, EventArgs.Empty);
+            items.Clear();
+            if (source != null) items.AddRange(source.items);
+            OnChanged();
         }
 
-        public IEnumerator<EditorButton> GetEnumerator() { return buttons.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void OnChanged() { CollectionChanged?.Invoke(this, EventArgs.Empty); }
     }
 
     public class ButtonPressedEventArgs : EventArgs
@@ -135,34 +110,9 @@ namespace DevExpress.XtraEditors.Controls
         public override string ToString() { return Description; }
     }
 
-    public class RadioGroupItemCollection : IEnumerable<RadioGroupItem>
+    public class RadioGroupItemCollection : OwnedItemCollection<RadioGroupItem>
     {
-        private readonly List<RadioGroupItem> items = new List<RadioGroupItem>();
-
         public event EventHandler CollectionChanged;
-
-        public int Count { get { return items.Count; } }
-
-        public RadioGroupItem this[int index] { get { return items[index]; } }
-
-        public int Add(RadioGroupItem item)
-        {
-            items.Add(item);
-            OnChanged();
-            return items.Count - 1;
-        }
-
-        public void AddRange(RadioGroupItem[] range)
-        {
-            items.AddRange(range);
-            OnChanged();
-        }
-
-        public void Clear()
-        {
-            items.Clear();
-            OnChanged();
-        }
 
         /// <summary>The index of the item whose value equals the given one, or -1.</summary>
         public int GetItemIndexByValue(object value)
@@ -180,10 +130,7 @@ namespace DevExpress.XtraEditors.Controls
             OnChanged();
         }
 
-        private void OnChanged() { CollectionChanged?.Invoke(this, EventArgs.Empty); }
-
-        public IEnumerator<RadioGroupItem> GetEnumerator() { return items.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void OnChanged() { CollectionChanged?.Invoke(this, EventArgs.Empty); }
     }
 
     /// <summary>An item of a combo box list.</summary>
@@ -299,25 +246,11 @@ namespace DevExpress.XtraEditors.Controls
         }
     }
 
-    public class CheckedListBoxItemCollection : IEnumerable<CheckedListBoxItem>
+    public class CheckedListBoxItemCollection : OwnedItemCollection<CheckedListBoxItem>
     {
-        private readonly List<CheckedListBoxItem> items = new List<CheckedListBoxItem>();
-
         public event EventHandler CollectionChanged;
 
         internal event EventHandler ItemCheckStateChanged;
-
-        public int Count { get { return items.Count; } }
-
-        public CheckedListBoxItem this[int index] { get { return items[index]; } }
-
-        public int Add(CheckedListBoxItem item)
-        {
-            items.Add(item);
-            item.CheckStateChanged += OnItemCheckStateChanged;
-            OnChanged();
-            return items.Count - 1;
-        }
 
         public int Add(object value)
         {
@@ -334,27 +267,6 @@ namespace DevExpress.XtraEditors.Controls
             return Add(new CheckedListBoxItem(value, description));
         }
 
-        public void AddRange(CheckedListBoxItem[] range)
-        {
-            foreach (CheckedListBoxItem item in range) Add(item);
-        }
-
-        public void Clear()
-        {
-            foreach (CheckedListBoxItem item in items) item.CheckStateChanged -= OnItemCheckStateChanged;
-            items.Clear();
-            OnChanged();
-        }
-
-        public void RemoveAt(int index)
-        {
-            items[index].CheckStateChanged -= OnItemCheckStateChanged;
-            items.RemoveAt(index);
-            OnChanged();
-        }
-
-        public int IndexOf(CheckedListBoxItem item) { return items.IndexOf(item); }
-
         public void Assign(CheckedListBoxItemCollection source)
         {
             Clear();
@@ -362,15 +274,16 @@ namespace DevExpress.XtraEditors.Controls
                 foreach (CheckedListBoxItem item in source) Add(new CheckedListBoxItem(item.Value, item.Description, item.CheckState));
         }
 
+        protected override void Attach(CheckedListBoxItem item) { item.CheckStateChanged += OnItemCheckStateChanged; }
+
+        protected override void Detach(CheckedListBoxItem item) { item.CheckStateChanged -= OnItemCheckStateChanged; }
+
         private void OnItemCheckStateChanged(object sender, EventArgs e)
         {
             ItemCheckStateChanged?.Invoke(sender, e);
         }
 
-        private void OnChanged() { CollectionChanged?.Invoke(this, EventArgs.Empty); }
-
-        public IEnumerator<CheckedListBoxItem> GetEnumerator() { return items.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void OnChanged() { CollectionChanged?.Invoke(this, EventArgs.Empty); }
     }
 
     public class ItemCheckEventArgs : EventArgs
@@ -1238,21 +1151,9 @@ namespace DevExpress.XtraEditors.Repository
     }
 
     /// <summary>The repository items of a bar manager, ribbon or grid.</summary>
-    public class RepositoryItemCollection : IEnumerable<RepositoryItem>
+    public class RepositoryItemCollection : OwnedItemCollection<RepositoryItem>
     {
-        private readonly List<RepositoryItem> items = new List<RepositoryItem>();
-
-        public int Count { get { return items.Count; } }
-
-        public RepositoryItem this[int index] { get { return items[index]; } }
-
         public RepositoryItem this[string name] { get { return items.Find(i => i.Name == name); } }
-
-        public int Add(RepositoryItem item)
-        {
-            if (!items.Contains(item)) items.Add(item);
-            return items.IndexOf(item);
-        }
 
         public RepositoryItem Add(string editorName)
         {
@@ -1260,19 +1161,5 @@ namespace DevExpress.XtraEditors.Repository
             if (item != null) items.Add(item);
             return item;
         }
-
-        public void AddRange(RepositoryItem[] range)
-        {
-            foreach (RepositoryItem item in range) Add(item);
-        }
-
-        public void Remove(RepositoryItem item) { items.Remove(item); }
-
-        public bool Contains(RepositoryItem item) { return items.Contains(item); }
-
-        public void Clear() { items.Clear(); }
-
-        public IEnumerator<RepositoryItem> GetEnumerator() { return items.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 }

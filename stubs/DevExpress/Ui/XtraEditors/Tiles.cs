@@ -5,8 +5,6 @@
 namespace DevExpress.XtraEditors
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
     using System.Linq;
@@ -67,9 +65,8 @@ namespace DevExpress.XtraEditors
         public TileItem Item { get; internal set; }
     }
 
-    public class TileItemElementCollection : IEnumerable<TileItemElement>, IEnumerable
+    public class TileItemElementCollection : OwnedItemCollection<TileItemElement>
     {
-        private readonly List<TileItemElement> elements = new List<TileItemElement>();
         private readonly TileItem item;
 
         internal TileItemElementCollection(TileItem item)
@@ -77,26 +74,9 @@ namespace DevExpress.XtraEditors
             this.item = item;
         }
 
-        public int Count { get { return elements.Count; } }
+        protected override void Attach(TileItemElement element) { element.Item = item; }
 
-        public TileItemElement this[int index] { get { return elements[index]; } }
-
-        public int Add(TileItemElement element)
-        {
-            elements.Add(element);
-            element.Item = item;
-            item.Invalidate();
-            return elements.Count - 1;
-        }
-
-        public void Clear()
-        {
-            elements.Clear();
-            item.Invalidate();
-        }
-
-        public IEnumerator<TileItemElement> GetEnumerator() { return elements.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void OnChanged() { item.Invalidate(); }
     }
 
     /// <summary>A tile: elements, an appearance, a size and ItemClick.</summary>
@@ -171,9 +151,8 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class TileItemCollection : IEnumerable<TileItem>, IEnumerable
+    public class TileItemCollection : OwnedItemCollection<TileItem>
     {
-        private readonly List<TileItem> items = new List<TileItem>();
         private readonly TileGroup group;
 
         internal TileItemCollection(TileGroup group)
@@ -181,25 +160,9 @@ namespace DevExpress.XtraEditors
             this.group = group;
         }
 
-        public int Count { get { return items.Count; } }
+        protected override void Attach(TileItem item) { item.Group = group; }
 
-        public TileItem this[int index] { get { return items[index]; } }
-
-        public void Add(TileItem item)
-        {
-            items.Add(item);
-            item.Group = group;
-            if (group.Control != null) group.Control.Rebuild();
-        }
-
-        public void Remove(TileItem item)
-        {
-            items.Remove(item);
-            if (group.Control != null) group.Control.Rebuild();
-        }
-
-        public IEnumerator<TileItem> GetEnumerator() { return items.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void OnChanged() { if (group.Control != null) group.Control.Rebuild(); }
     }
 
     [ToolboxItem(false)]
@@ -221,9 +184,8 @@ namespace DevExpress.XtraEditors
         public TileControl Control { get; internal set; }
     }
 
-    public class TileGroupCollection : IEnumerable<TileGroup>, IEnumerable
+    public class TileGroupCollection : OwnedItemCollection<TileGroup>
     {
-        private readonly List<TileGroup> groups = new List<TileGroup>();
         private readonly TileControl control;
 
         internal TileGroupCollection(TileControl control)
@@ -231,19 +193,9 @@ namespace DevExpress.XtraEditors
             this.control = control;
         }
 
-        public int Count { get { return groups.Count; } }
+        protected override void Attach(TileGroup group) { group.Control = control; }
 
-        public TileGroup this[int index] { get { return groups[index]; } }
-
-        public void Add(TileGroup group)
-        {
-            groups.Add(group);
-            group.Control = control;
-            control.Rebuild();
-        }
-
-        public IEnumerator<TileGroup> GetEnumerator() { return groups.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void OnChanged() { control.Rebuild(); }
     }
 
     /// <summary>Shows its groups' tiles in a flowing row.</summary>
