@@ -53,18 +53,13 @@ namespace DevExpress.XtraCharts
             get { return dataSource; }
             set
             {
+                // A pivot grid source tells of changes itself; a list source through its ListChanged.
                 var oldPivot = dataSource as PivotGridControl;
                 if (oldPivot != null) oldPivot.ChartDataChanged -= PivotChartDataChanged;
-                var oldList = BoundData.GetList(dataSource) as IBindingList;
-                if (oldList != null && oldPivot == null) oldList.ListChanged -= BoundListChanged;
-                dataSource = value;
-                var pivot = dataSource as PivotGridControl;
+                var pivot = value as PivotGridControl;
                 if (pivot != null) pivot.ChartDataChanged += PivotChartDataChanged;
-                else
-                {
-                    var list = BoundData.GetList(dataSource) as IBindingList;
-                    if (list != null) list.ListChanged += BoundListChanged;
-                }
+                BoundData.MoveListChanged(oldPivot == null ? dataSource : null, pivot == null ? value : null, BoundListChanged);
+                dataSource = value;
                 BindingChanged();
             }
         }
@@ -184,12 +179,13 @@ namespace DevExpress.XtraCharts
             IList chartRows = BoundData.GetList(dataSource);
             foreach (Series s in series)
             {
-                if (!s.IsBound(dataSource)) continue;
-                object source = s.DataSource ?? dataSource;
-                IList rows = s.DataSource != null ? BoundData.GetList(s.DataSource) : chartRows;
-                List<SeriesPoint> points = s.BuildPoints(rows, MemberResolver(rows, source), xy);
+                // Points added by code stay; a bound series without a data source has none.
+                if (!s.IsBound) continue;
                 s.Points.Clear();
-                s.Points.AddRange(points.ToArray());
+                object source = s.DataSource ?? dataSource;
+                if (source == null) continue;
+                IList rows = s.DataSource != null ? BoundData.GetList(s.DataSource) : chartRows;
+                s.Points.AddRange(s.BuildPoints(rows, MemberResolver(rows, source), xy).ToArray());
             }
 
             templateSeries.Clear();

@@ -2,12 +2,11 @@
 // (DevExpress.XtraBars.Ribbon: RecentItemControl, RecentStackPanel and the recent items). A plain
 // control with the main panel on the left and, on the right, the selected tab's panel (or the
 // default content panel). Each item is a clickable row; a click raises the item's ItemClick and the
-// control's ItemClick, a tab item becomes the selected tab, and a pin item's pin turns over.
+// control's ItemClick, a tab item becomes the selected tab, and a pin item's pin turns over. A pin
+// item's row answers the mouse-down, while the button is held.
 namespace DevExpress.XtraBars.Ribbon
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
     using System.Linq;
@@ -200,7 +199,8 @@ namespace DevExpress.XtraBars.Ribbon
                 AutoEllipsis = true,
                 Tag = this,
             };
-            text.MouseUp += (s, e) => PerformClick();
+            // Pressed while the button is down, so that handlers can read Control.MouseButtons.
+            text.MouseDown += (s, e) => PerformClick();
             row.Controls.Add(text);
             if (PinButtonVisibility != RecentPinButtonVisibility.Never)
             {
@@ -225,16 +225,6 @@ namespace DevExpress.XtraBars.Ribbon
             if (!LinkColor.IsEmpty) link.LinkColor = LinkColor;
             link.LinkClicked += (s, e) => PerformClick();
             return link;
-        }
-    }
-
-    public class RecentButtonItem : RecentItemBase
-    {
-        internal override Control CreateView()
-        {
-            var button = new Button { Text = Caption, AutoSize = true, Enabled = Enabled, Tag = this };
-            button.Click += (s, e) => PerformClick();
-            return button;
         }
     }
 
@@ -283,9 +273,8 @@ namespace DevExpress.XtraBars.Ribbon
         }
     }
 
-    public class RecentItemBaseCollection : IEnumerable<RecentItemBase>, IEnumerable
+    public class RecentItemBaseCollection : OwnedItemCollection<RecentItemBase>
     {
-        private readonly List<RecentItemBase> items = new List<RecentItemBase>();
         private readonly RecentPanelBase panel;
 
         internal RecentItemBaseCollection(RecentPanelBase panel)
@@ -293,59 +282,11 @@ namespace DevExpress.XtraBars.Ribbon
             this.panel = panel;
         }
 
-        public int Count { get { return items.Count; } }
+        protected override void Attach(RecentItemBase item) { item.OwnerPanel = panel; }
 
-        public RecentItemBase this[int index] { get { return items[index]; } }
+        protected override void Detach(RecentItemBase item) { item.OwnerPanel = null; }
 
-        public int Add(RecentItemBase item)
-        {
-            items.Add(item);
-            item.OwnerPanel = panel;
-            panel.OnChanged();
-            return items.Count - 1;
-        }
-
-        public void AddRange(RecentItemBase[] range)
-        {
-            foreach (RecentItemBase item in range)
-            {
-                items.Add(item);
-                item.OwnerPanel = panel;
-            }
-            panel.OnChanged();
-        }
-
-        public void Insert(int index, RecentItemBase item)
-        {
-            items.Insert(Math.Max(0, Math.Min(index, items.Count)), item);
-            item.OwnerPanel = panel;
-            panel.OnChanged();
-        }
-
-        public void Remove(RecentItemBase item)
-        {
-            if (items.Remove(item)) item.OwnerPanel = null;
-            panel.OnChanged();
-        }
-
-        public void RemoveAt(int index)
-        {
-            Remove(items[index]);
-        }
-
-        public void Clear()
-        {
-            foreach (RecentItemBase item in items) item.OwnerPanel = null;
-            items.Clear();
-            panel.OnChanged();
-        }
-
-        public bool Contains(RecentItemBase item) { return items.Contains(item); }
-
-        public int IndexOf(RecentItemBase item) { return items.IndexOf(item); }
-
-        public IEnumerator<RecentItemBase> GetEnumerator() { return ((IEnumerable<RecentItemBase>)items.ToArray()).GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        protected override void OnChanged() { panel.OnChanged(); }
     }
 
     /// <summary>A column of recent items.</summary>

@@ -7,7 +7,6 @@
 namespace DevExpress.XtraBars.Ribbon
 {
     using System;
-    using System.Collections;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
@@ -194,12 +193,6 @@ namespace DevExpress.XtraBars.Ribbon
             }
         }
 
-        /// <summary>The header strip with the application button and page tabs (for tests and screenshots).</summary>
-        public ToolStrip HeaderStrip { get { EnsureBuilt(); return header; } }
-
-        /// <summary>The panel that shows the selected page's groups.</summary>
-        public Control PageArea { get { EnsureBuilt(); return pageArea; } }
-
         public bool IsApplicationButtonShown
         {
             get { return showApplicationButton != DefaultBoolean.False; }
@@ -235,12 +228,6 @@ namespace DevExpress.XtraBars.Ribbon
         public void BeginUpdate() { BeginInit(); }
 
         public void EndUpdate() { EndInit(); }
-
-        /// <summary>Presses the application button as a click would.</summary>
-        public void PerformApplicationButtonClick()
-        {
-            OnApplicationButtonClick();
-        }
 
         protected virtual void OnApplicationButtonClick()
         {
@@ -329,13 +316,6 @@ namespace DevExpress.XtraBars.Ribbon
             panel.Size = new Size(Math.Max(40, Math.Max(strip.PreferredSize.Width + 6, captionWidth)), 88);
             return panel;
         }
-
-        /// <summary>The tool strips that show the selected page's groups (for tests and screenshots).</summary>
-        public IList<ToolStrip> GetGroupStrips()
-        {
-            EnsureBuilt();
-            return pageArea.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<ToolStrip>()).ToList();
-        }
     }
 
     /// <summary>The items of a ribbon.</summary>
@@ -399,64 +379,6 @@ namespace DevExpress.XtraBars.Ribbon
         }
     }
 
-    /// <summary>
-    /// A list whose items belong to an owner: each added item is attached to it, and every change
-    /// tells the owner. The ribbon's and the backstage's collections share it.
-    /// </summary>
-    public abstract class OwnedItemCollection<T> : IEnumerable<T>, IEnumerable
-    {
-        protected readonly List<T> items = new List<T>();
-
-        public int Count { get { return items.Count; } }
-
-        public T this[int index] { get { return items[index]; } }
-
-        public int Add(T item)
-        {
-            items.Add(item);
-            Attach(item);
-            Changed();
-            return items.Count - 1;
-        }
-
-        public void AddRange(T[] range)
-        {
-            foreach (T item in range) Add(item);
-        }
-
-        public void Insert(int index, T item)
-        {
-            items.Insert(index, item);
-            Attach(item);
-            Changed();
-        }
-
-        public void Remove(T item)
-        {
-            items.Remove(item);
-            Changed();
-        }
-
-        public void Clear()
-        {
-            items.Clear();
-            Changed();
-        }
-
-        public bool Contains(T item) { return items.Contains(item); }
-
-        public int IndexOf(T item) { return items.IndexOf(item); }
-
-        /// <summary>Makes the item know its owner.</summary>
-        protected abstract void Attach(T item);
-
-        /// <summary>Tells the owner that the list changed.</summary>
-        protected abstract void Changed();
-
-        public IEnumerator<T> GetEnumerator() { return ((IEnumerable<T>)items.ToArray()).GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
-    }
-
     public class RibbonPageCollection : OwnedItemCollection<RibbonPage>
     {
         private readonly RibbonControl ribbon;
@@ -477,7 +399,7 @@ namespace DevExpress.XtraBars.Ribbon
             foreach (RibbonPageGroup group in page.Groups) group.Page = page;
         }
 
-        protected override void Changed()
+        protected override void OnChanged()
         {
             RibbonControl owner = ribbon ?? (category != null ? category.Ribbon : null);
             if (owner != null) owner.RequestRebuild();
@@ -565,7 +487,7 @@ namespace DevExpress.XtraBars.Ribbon
 
         protected override void Attach(RibbonPageGroup group) { group.Page = page; }
 
-        protected override void Changed() { page.RequestRebuild(); }
+        protected override void OnChanged() { page.RequestRebuild(); }
     }
 
     /// <summary>A set of contextual pages; hiding it hides its pages.</summary>
@@ -623,7 +545,7 @@ namespace DevExpress.XtraBars.Ribbon
 
         protected override void Attach(RibbonPageCategory category) { category.Ribbon = ribbon; }
 
-        protected override void Changed() { ribbon.RequestRebuild(); }
+        protected override void OnChanged() { ribbon.RequestRebuild(); }
     }
 
     /// <summary>The status bar under a ribbon form: a tool strip of item links.</summary>
@@ -662,15 +584,6 @@ namespace DevExpress.XtraBars.Ribbon
 
 namespace DevExpress.XtraBars.Ribbon.ViewInfo
 {
+    /// <summary>003's MRU imports this namespace and uses nothing in it; this type keeps it.</summary>
     public enum RibbonHitTest { None, PageHeader, PageGroup, Item, ApplicationButton }
-
-    /// <summary>What lies under a point of a ribbon.</summary>
-    public class RibbonHitInfo
-    {
-        public RibbonHitTest HitTest { get; set; }
-
-        public DevExpress.XtraBars.BarItemLink Item { get; set; }
-
-        public RibbonPage Page { get; set; }
-    }
 }
