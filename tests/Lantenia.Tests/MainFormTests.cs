@@ -194,7 +194,7 @@ INSERT INTO ttkGISLayerSQL VALUES ('Ytor', 5, '+init=epsg:3006 +proj=utm +zone=3
             Load(false);
             Assert.NotEqual(0, DiagramPoints());
 
-            Call("ClearButtonItemClick", null, null);
+            Get<BarButtonItem>("clearBarButtonItem").PerformClick();
 
             Assert.Equal(0, DiagramPoints());
             Assert.Null(Get<GridControl>("gridControl1").DataSource);
