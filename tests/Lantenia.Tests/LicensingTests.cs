@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -80,12 +79,12 @@ namespace Lantenia.Tests
                 bool fourTiles = false;
                 EventHandler onIdle = OnDialog(dialog =>
                 {
-                    var tiles = Find<LicenseEvaluationTileControl>(dialog).Single();
+                    var tiles = MainFormTests.Find<LicenseEvaluationTileControl>(dialog).Single();
                     fourTiles = new[] { tiles.ContinueEvaltileItem, tiles.EnterLicenseTileItem, tiles.PurchaseTileItem, tiles.ExitTileItem }.All(t => t != null);
                     tiles.EnterLicenseTileItem.PerformClick();
-                    Find<TextEdit>(dialog).Single().Text = Key;
-                    var before = Find<LabelControl>(dialog).ToDictionary(l => l, l => l.Text);
-                    Find<SimpleButton>(dialog).First(b => b.Text == "OK").PerformClick();
+                    MainFormTests.Find<TextEdit>(dialog).Single().Text = Key;
+                    var before = MainFormTests.Find<LabelControl>(dialog).ToDictionary(l => l, l => l.Text);
+                    MainFormTests.Find<SimpleButton>(dialog).First(b => b.Text == "OK").PerformClick();
                     message = before.Keys.Where(l => l.Visible && l.Text != before[l]).Select(l => l.Text).SingleOrDefault();
                     tiles.ExitTileItem.PerformClick();
                 });
@@ -111,11 +110,11 @@ namespace Lantenia.Tests
             string shown = null;
             EventHandler onIdle = OnDialog(dialog =>
             {
-                var tiles = Find<LicenseEvaluationTileControl>(dialog).Single();
+                var tiles = MainFormTests.Find<LicenseEvaluationTileControl>(dialog).Single();
                 // No program opens a web address on this machine.
                 tiles.PurchaseTileItem.PerformClick();
                 open = dialog.Visible;
-                shown = Find<LabelControl>(dialog).Where(l => l.Visible).Select(l => l.Text).FirstOrDefault(t => t.EndsWith("/buy"));
+                shown = MainFormTests.Find<LabelControl>(dialog).Where(l => l.Visible).Select(l => l.Text).FirstOrDefault(t => t.EndsWith("/buy"));
                 tiles.ExitTileItem.PerformClick();
             });
 
@@ -134,7 +133,7 @@ namespace Lantenia.Tests
             EventHandler onIdle = null;
             onIdle = (sender, e) =>
             {
-                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && Find<LicenseEvaluationTileControl>(f).Any());
+                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && MainFormTests.Find<LicenseEvaluationTileControl>(f).Any());
                 if (dialog != null)
                 {
                     Application.Idle -= onIdle;
@@ -143,15 +142,6 @@ namespace Lantenia.Tests
             };
             Application.Idle += onIdle;
             return onIdle;
-        }
-
-        private static IEnumerable<T> Find<T>(Control parent) where T : Control
-        {
-            foreach (Control child in parent.Controls)
-            {
-                if (child is T) yield return (T)child;
-                foreach (T inner in Find<T>(child)) yield return inner;
-            }
         }
 
         private static LicenseManager2 FileClient(string file)

@@ -411,7 +411,7 @@ INSERT INTO ttkGISLayerSQL VALUES ('Ytor', 5, '+init=epsg:3006 +proj=utm +zone=3
             };
         }
 
-        private static IEnumerable<T> Find<T>(Control parent) where T : Control
+        internal static IEnumerable<T> Find<T>(Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)
             {
