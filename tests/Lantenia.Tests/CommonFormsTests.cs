@@ -1,10 +1,16 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Registrator;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraEditors.ViewInfo;
+using DevExpress.XtraVerticalGrid;
+using Lantenia.Common.CustomAttributes;
 using Lantenia.Common.Forms.BackStageViewControls;
 using Lantenia.Common.Forms.CustomForms;
 using Lantenia.Common.Forms.CustomRepositoryItems;
@@ -116,12 +122,67 @@ namespace Lantenia.Tests
                 new SelectLanguageForm(new[] { LanguageEnum.DK }),
                 new BooleanRadioGroup(),
             };
+            // Before any option is chosen the yes/no group answers no.
+            Assert.False(((BooleanRadioGroup)controls[controls.Length - 1]).IsTrue());
             foreach (Control control in controls)
                 control.Dispose();
 
-            // The file-dialog editor finds its own repository item under its registered name.
+            // The file-dialog editor finds its own repository item under its registered name, and
+            // is registered with a view info class.
             using (var fileEdit = new CustomFileDialogEdit())
                 Assert.IsType<OpenFileDialogRepositoryItem>(fileEdit.Properties);
+            Assert.True(typeof(BaseEditViewInfo).IsAssignableFrom(
+                EditorRegistrationInfo.Default.Editors[OpenFileDialogRepositoryItem.CustomEditName].ViewInfoType));
+        }
+
+        [Fact]
+        public void MovingAListItemMovesThatItemOnly()
+        {
+            using (var control = new SelectFromListControl())
+            {
+                // Items that differ in case only: the moved one must leave, not the first match.
+                control.Populate(new[] { "pine", "Pine", "PINE" }, null);
+                Func<string, object> field = name => typeof(SelectFromListControl)
+                    .GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control);
+                var available = (ListBoxControl)field("ListBoxAvailableItems");
+                string moved = (string)available.Items[2];
+                available.SetSelected(2, true);
+                ((SimpleButton)field("BtnAddItem")).PerformClick();
+
+                Assert.Equal(new[] { moved }, control.GetSelectedItems());
+                Assert.DoesNotContain(moved, available.Items.Cast<string>());
+                Assert.Equal(2, available.ItemCount);
+            }
+        }
+
+        [Fact]
+        public void NestedPropertyGridRowsTakeTheirOwnFormatAndEditor()
+        {
+            using (var grid = new PropertyGridControl { SelectedObject = new GridStand() })
+            {
+                var editor = new RepositoryItemTextEdit();
+                grid.AssignNumberOfDecimalsFormat();
+                grid.AssignEditor<NumberOfDecimalsAttribute>(editor, null);
+
+                var perHectare = grid.GetRowByFieldName("Volume.PerHectare").Properties;
+                Assert.Equal("n3", perHectare.Format.FormatString);
+                Assert.Same(editor, perHectare.RowEdit);
+                // The attribute of the parent property is not the child's.
+                Assert.Null(grid.GetRowByFieldName("Volume.Total").Properties.RowEdit);
+            }
+        }
+
+        public class GridStand
+        {
+            [TypeConverter(typeof(ExpandableObjectConverter)), NumberOfDecimals(1)]
+            public GridVolume Volume { get; set; } = new GridVolume();
+        }
+
+        public class GridVolume
+        {
+            [NumberOfDecimals(3)]
+            public double PerHectare { get; set; }
+            public double Total { get; set; }
         }
 
         private static MRU NewMru(string file)

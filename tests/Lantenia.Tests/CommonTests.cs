@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using Lantenia.Common.Controllers;
 using Lantenia.Common.IO;
@@ -10,10 +12,31 @@ namespace Lantenia.Tests
     public class CommonTests
     {
         [Fact]
-        public void SwedishChoiceGivesSwedishCulture()
+        public void LanguageChoiceGivesCultureOfThatLanguage()
         {
             // The language dialog offers DK and SE; SE must start the program in sv-SE.
             Assert.Equal("sv-SE", LanguageHelpers.GetCultureInfo(LanguageEnum.SE).Name);
+
+            // On a machine installed in Swedish (Mono reads it from LC_ALL when a domain starts),
+            // DK must not give Swedish.
+            string locale = Environment.GetEnvironmentVariable("LC_ALL");
+            Environment.SetEnvironmentVariable("LC_ALL", "sv_SE.UTF-8");
+            AppDomain machine = AppDomain.CreateDomain("Swedish machine", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                machine.DoCallBack(() =>
+                {
+                    AppDomain.CurrentDomain.SetData("installed", CultureInfo.InstalledUICulture.Name);
+                    AppDomain.CurrentDomain.SetData("DK", LanguageHelpers.GetCultureInfo(LanguageEnum.DK).Name);
+                });
+                Assert.Equal("sv-SE", machine.GetData("installed"));
+                Assert.Equal("en-US", machine.GetData("DK"));
+            }
+            finally
+            {
+                AppDomain.Unload(machine);
+                Environment.SetEnvironmentVariable("LC_ALL", locale);
+            }
         }
 
         [Fact]

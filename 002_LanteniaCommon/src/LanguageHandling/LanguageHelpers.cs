@@ -28,15 +28,16 @@ namespace Lantenia.Common.LanguageHandling
           return cultureSwedish;
       }
 
-      // For any other language, Swedish is still returned when the installed UI culture equals
-      // sv-SE. Otherwise en-US is returned.
+      // Any other language is given en-US: the installed UI culture when it equals en-US,
+      // otherwise a new en-US culture.
+      CultureInfo cultureEnglish = CultureInfo.CreateSpecificCulture("en-US");
       CultureInfo cultureInstalledUi = CultureInfo.InstalledUICulture;
-      if (cultureInstalledUi.Equals(cultureSwedish))
+      if (cultureInstalledUi.Equals(cultureEnglish))
       {
-        return cultureSwedish;
+        return cultureInstalledUi;
       }
 
-      return CultureInfo.CreateSpecificCulture("en-US");
+      return cultureEnglish;
     }
   }
 }

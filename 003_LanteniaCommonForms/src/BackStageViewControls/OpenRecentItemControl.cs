@@ -49,9 +49,10 @@ namespace Lantenia.Common.Forms.BackStageViewControls
         private void setupContextMenu()
         {
             // Setting Form to this control gives the popup menu a host.
-            _barManager = new BarManager();
+            _barManager = new BarManager(components);
             _barManager.Form = this;
             _popupMenu = new PopupMenu(_barManager);
+            components.Add(_popupMenu);
             var open = new BarButtonItem(_barManager, Lantenia.Common.Forms.Properties.Resources.OpenRecentItemControl_contextMenuOpen);
             open.ItemPress += open_ItemPress;
             var delete = new BarButtonItem(_barManager, Lantenia.Common.Forms.Properties.Resources.OpenRecentItemControl_contextMenuDeleteFromList);

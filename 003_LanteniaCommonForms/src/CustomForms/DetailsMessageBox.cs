@@ -84,6 +84,7 @@ namespace Lantenia.Common.Forms.CustomForms
             // The buttons set only OK and Cancel, whatever their labels say. Closing through the
             // title bar also yields Cancel.
             DialogResult result = newMessageBox.ShowDialog();
+            newMessageBox.Dispose();
             if ((result == DialogResult.OK) || (result == DialogResult.Yes))
                 return MessageUserReply.OK;
             if ((result == DialogResult.Cancel) || (result == DialogResult.No))

@@ -95,7 +95,7 @@ namespace Lantenia.Common.Forms.CustomForms
             }
             foreach (var item in itemsToRemove)
             {
-                var index = from.FindString(item);
+                var index = from.Items.IndexOf(item);
                 if (index >= 0) from.Items.RemoveAt(index);
             }
         }

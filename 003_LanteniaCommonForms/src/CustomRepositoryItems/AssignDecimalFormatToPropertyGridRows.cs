@@ -78,7 +78,7 @@ namespace Lantenia.Common.Forms.CustomRepositoryItems
             {
                 var temp = propName.Split(new char[] { '.' }, 2);
 
-                return GetMemberInfo(src.GetType().GetMember(temp[0]), temp[1]);
+                return GetMemberInfo(src.GetType().GetProperty(temp[0]).GetValue(src), temp[1]);
             }
 
             var memberInfos = src.GetType().GetMember(propName);
@@ -89,7 +89,7 @@ namespace Lantenia.Common.Forms.CustomRepositoryItems
             }
 
 
-            var type = memberInfos.GetType().GetNestedTypes().FirstOrDefault();
+            var type = src.GetType().GetNestedTypes().FirstOrDefault();
 
             return type == null ? null : type.GetMember(propName);
         }

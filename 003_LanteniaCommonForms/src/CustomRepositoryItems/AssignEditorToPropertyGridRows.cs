@@ -87,7 +87,7 @@ namespace Lantenia.Common.Forms.CustomRepositoryItems
                 var temp = propName.Split(new char[] { '.' }, 2);
 
                 // ReSharper disable once RedundantThisQualifier
-                return AssignEditorToPropertyGridRows.GetMemberInfo(src.GetType().GetMember(temp[0]), temp[1]);
+                return AssignEditorToPropertyGridRows.GetMemberInfo(src.GetType().GetProperty(temp[0]).GetValue(src), temp[1]);
             }
 
             // ReSharper disable once UnusedVariable
@@ -97,7 +97,8 @@ namespace Lantenia.Common.Forms.CustomRepositoryItems
         }
 
         /// <summary>
-        /// Gets the member infos of nested types
+        /// Gets the member infos of nested types: each segment is looked up on the value of the one
+        /// before it, and only the last segment's members are returned.
         /// </summary>
         public static MemberInfo[] GetNestedMemberInfos(object obj, string propertyName)
         {
@@ -111,10 +112,13 @@ namespace Lantenia.Common.Forms.CustomRepositoryItems
                 {
                     var memberInfos = obj.GetType().GetMember(properties[i]);
 
-                    if (memberInfos.Length >= 1)
+                    if (memberInfos.Length >= 1 && i == properties.Length - 1)
                     {
                         infos.AddRange(memberInfos);
                     }
+
+                    var property = obj.GetType().GetProperty(properties[i]);
+                    obj = property == null ? null : property.GetValue(obj);
                 }
             }
 

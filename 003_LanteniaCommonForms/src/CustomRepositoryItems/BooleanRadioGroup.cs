@@ -30,7 +30,7 @@ namespace Lantenia.Common.Forms.CustomRepositoryItems
 
         public bool IsTrue()
         {
-            return bool.Parse(this.EditValue.ToString());
+            return this.EditValue != null && bool.Parse(this.EditValue.ToString());
         }
 
         public override string EditorTypeName

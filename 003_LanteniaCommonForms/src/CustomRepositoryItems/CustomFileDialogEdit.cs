@@ -68,7 +68,7 @@ namespace Lantenia.Common.Forms.CustomRepositoryItems
                 CustomEditName,
                 typeof(CustomFileDialogEdit),
                 typeof(OpenFileDialogRepositoryItem),
-                typeof(System.Windows.Forms.OpenFileDialog),
+                typeof(DevExpress.XtraEditors.ViewInfo.ButtonEditViewInfo),
                 new ButtonEditPainter(),
                 true,
                 image));

@@ -614,6 +614,7 @@ namespace Lantenia.Common.Forms.CustomForms
             CustomMessageBox cmb = new CustomMessageBox(title, message, linkText);
             // ShowDialog blocks the caller until the box is closed.
             result = cmb.ShowDialog();
+            cmb.Dispose();
             return result;
         }
 

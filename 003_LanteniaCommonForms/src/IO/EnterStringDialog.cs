@@ -37,10 +37,12 @@ namespace Lantenia.Common.Forms.IO
         public static string ShowBox(string title, string label, string description = null)
         {
             StringBuilder sb = new StringBuilder();
-            EnterStringDialog dlg = new EnterStringDialog(title, label, description, sb);
-            if (dlg.ShowDialog() == DialogResult.OK)
+            using (EnterStringDialog dlg = new EnterStringDialog(title, label, description, sb))
             {
-                return sb.ToString();
+                if (dlg.ShowDialog() == DialogResult.OK)
+                {
+                    return sb.ToString();
+                }
             }
             return null;
         }
