@@ -131,5 +131,30 @@ namespace Lantenia.Tests
                 Assert.Throws<ArgumentException>(() => host.Add(new TextEntryActionItem("kText", "Again")));
             }
         }
+
+        [Fact]
+        public void HiddenGroupShowsAgainWithAnItemAndARemovedPluginAddsItsItemsAgain()
+        {
+            using (var header = new MapRibbonHeaderControl())
+            {
+                IHeaderControl host = header;
+                var first = new SimpleActionItem("kFirst", "First", null) { GroupCaption = "G" };
+                var second = new SimpleActionItem("kSecond", "Second", null) { GroupCaption = "G" };
+                host.Add(first);
+                host.Add(second);
+                RibbonPageGroup group = header.MapRibbonPage.Groups["G"];
+
+                first.Visible = false;
+                second.Visible = false;
+                Assert.False(group.Visible);
+                first.Visible = true;
+                Assert.True(group.Visible);
+
+                // A plug-in that is deactivated and activated again adds its items with the same keys.
+                header.RemoveAll();
+                host.Add(new SimpleActionItem("kFirst", "First", null) { GroupCaption = "G" });
+                Assert.Equal(new[] { "kFirst" }, header.MapRibbonPage.Groups["G"].ItemLinks.Cast<BarItemLink>().Select(l => l.Item.Name));
+            }
+        }
     }
 }

@@ -472,6 +472,17 @@ namespace DevExpress.XtraBars.Ribbon
         }
 
         public RibbonPageGroup PageGroup { get; private set; }
+
+        /// <summary>As in DevExpress, an item linked into a group of a ribbon joins the ribbon's items.</summary>
+        protected override void OnCollectionChanged()
+        {
+            RibbonControl ribbon = PageGroup.Ribbon;
+            foreach (BarItemLink link in this)
+            {
+                if (ribbon != null && link.Item.Ribbon == null && link.Item.Manager == null) ribbon.Items.Add(link.Item);
+            }
+            base.OnCollectionChanged();
+        }
     }
 
     public class RibbonPageGroupCollection : OwnedItemCollection<RibbonPageGroup>

@@ -306,11 +306,15 @@ namespace Lantenia.DataToHeureka.AppViewLayer.Map
         {
             var item = sender as RootItem;
             RibbonPage ribbonPage = GetRibbonPageByKey(item.Key);
+            // The page is gone once Remove took its last item; the root item may still change.
+            if (ribbonPage == null)
+            {
+                return;
+            }
+
             string s = e.PropertyName;
             if (s == RootItem.PropertyCaptionName)
             {
-                // GetRibbonPageByKey returns null when the page has been removed; this handler
-                // stays subscribed even after that.
                 ribbonPage.Text = item.Caption;
             }
 
@@ -596,11 +600,13 @@ namespace Lantenia.DataToHeureka.AppViewLayer.Map
                 {
                     RibbonPageGroup group = adminGroup.PageGroup;
                     RibbonPage targetPage = group.Page;
+                    // Another item already shown means the group is shown; otherwise this item is
+                    // the first one shown again and the group becomes visible with it.
                     foreach (BarItemLink itemLink in adminGroup)
                     {
                         if (itemLink.Item != barItem)
                         {
-                            if (itemLink.Item.Visibility != BarItemVisibility.Always)
+                            if (itemLink.Item.Visibility == BarItemVisibility.Always)
                             {
                                 return;
                             }
@@ -697,6 +703,18 @@ namespace Lantenia.DataToHeureka.AppViewLayer.Map
         /// <param name="key">Identifies the item to remove.</param>
         public void Remove(string key)
         {
+            // The key is released and the item's change handlers are let go, so the plug-in can add
+            // an item with this key again and later changes to the removed item reach no handler.
+            RecordedItem recordedItem;
+            if (m_HeaderItems.TryGetValue(key, out recordedItem))
+            {
+                recordedItem.HeaderItem.PropertyChanged -= Handle_MainMenuProperyChanged;
+                recordedItem.HeaderItem.PropertyChanged -= Handle_SimpleActionItemChanged;
+                recordedItem.HeaderItem.PropertyChanged -= Handle_TextEntryActionItemChanged;
+                recordedItem.HeaderItem.PropertyChanged -= Handle_DropDownActionItemChanged;
+                m_HeaderItems.Remove(key);
+            }
+
             // The search is by bar item name, which the Add overloads set to the header item key.
             // The first matching item is handled and the method returns.
             foreach (BarItem item in mRibbonControl.Items)
