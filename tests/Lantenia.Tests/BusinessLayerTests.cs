@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ForestInventory;
@@ -93,7 +94,10 @@ namespace Lantenia.Tests
 
             var lines = Export(Manager(stand, Stand("B")).CreateTrmtProposalsCsvFile);
 
-            Assert.Equal(new[] { "1;2;A;256;5;30;3", "1;2;A;4;10;;3" }, lines.Skip(1));
+            Assert.Equal(new[] { "1;2;A;;256;5;30;3", "1;2;A;;4;10;;3" }, lines.Skip(1));
+            var header = lines[0].Split(';');
+            var row = lines[1].Split(';');
+            Assert.Equal(new[] { "256", "5", "30", "3" }, new[] { "atgard", "ar", "gallring_gr", "distrikt_" }.Select(c => row[Array.IndexOf(header, c)]));
         }
 
         [Fact]
@@ -219,6 +223,25 @@ namespace Lantenia.Tests
 
             Assert.Equal(400, target.StandingVolume);
             Assert.Equal(0.75f, target.PropSpruce);
+            Assert.Equal(0.25f, target.PropPine);
+
+            // A target without volume takes the added layer's shares.
+            var bare = Stand("C", volume: 0);
+            bare.PropPine = 1;
+            new HeurekaStandRegisterManager().MergeLayerData(bare, layer);
+            Assert.Equal(new[] { 0f, 1f }, new[] { bare.PropPine, bare.PropSpruce });
+        }
+
+        [Fact]
+        public void StandRecordsEqualApartFromTheirPropertyIdAreOneInAHashSet()
+        {
+            var first = Stand("A");
+            first.Fastid = 7;
+            var second = Stand("B");
+            second.Fastid = 8;
+
+            Assert.Equal(first, second);
+            Assert.Single(new HashSet<StandRecord> { first, second });
         }
 
         [Fact]

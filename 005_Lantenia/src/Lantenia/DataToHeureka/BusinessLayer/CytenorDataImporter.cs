@@ -34,7 +34,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
             {
                 _connectionString = SQLiteConnectionProvider.GetConnectionString(_fileName);
                 IDataLayer dataLayer = XpoDefault.GetDataLayer(_connectionString, AutoCreateOption.None);
-                _session = new Session(dataLayer, new IDisposable[0]);
+                _session = new Session(dataLayer, new IDisposable[] { dataLayer });
                 // An empty nullable passed here leaves the XPO default behaviour in effect.
                 _session.IsObjectModifiedOnNonPersistentPropertyChange = new bool?();
                 _session.TrackPropertiesModifications = false;
@@ -59,9 +59,12 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                 // opened on the import file.
                 XpoDefault.Session = null;
                 // GetData disconnects the session in its finally block, so a repeated run
-                // reconnects here by building a new session.
+                // disposes it and reconnects here by building a new session.
                 if (_session == null || !_session.IsConnected)
+                {
+                    CloseImportSession();
                     CreateSession();
+                }
                 XPQuery<pcskFAST> xpQuery1 = _session.Query<pcskFAST>();
                 XPQuery<ForestStand> xpQuery2 = _session.Query<ForestStand>();
                 // Stand and geometry queries share this AGOSLAG == 1 filter, so geometries are

@@ -192,7 +192,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
             else if (field == HeurekaField.SiteIndex)
             {
                 if (value != string.Empty)
-                    record.SiteIndex = this.GetNullableFloat(value).Value;
+                    record.SiteIndex = this.GetNullableFloat(value).GetValueOrDefault();
             }
             else if (field == HeurekaField.SiteIndexSpecies)
             {

@@ -23,17 +23,16 @@ namespace Lantenia.DataToHeureka.BusinessLayer
 
         public void MergeLayerData(StandRecord targetStand, StandRecord standWithLayerToAdd)
         {
-            // Only species present in the added layer are visited; target species missing from it
-            // keep their old proportion even though the total volume grows.
+            // Every species is weighted by volume into the combined volume; a record holds an entry
+            // for every species code.
             foreach(var species in standWithLayerToAdd.SpeciesValues)
             {
-                // Species with zero proportion in the added layer are skipped, so their target
-                // proportion is not diluted by the extra volume.
-                if (species.Value.Proportion > 0.0f)
+                // Species with zero proportion in both layers stay zero.
+                if (species.Value.Proportion > 0.0f || targetStand.SpeciesValues[species.Key].Proportion > 0.0f)
                 {
-                    // A target with null or zero volume keeps its proportions unchanged; only the
-                    // volume sum at the end applies.
-                    if(targetStand.StandingVolume != null && targetStand.StandingVolume > 0)
+                    // With a null volume, or no volume in either layer, the proportions stay
+                    // unchanged; only the volume sum at the end applies.
+                    if(targetStand.StandingVolume + standWithLayerToAdd.StandingVolume > 0)
                     {
                         if(standWithLayerToAdd.StandingVolume != null)
                         {
@@ -290,8 +289,8 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                 var swedishCodeEncoding = Encoding.GetEncoding(1252);
                 using (var sw = new StreamWriter(new FileStream(fileName, FileMode.Create, FileAccess.Write), swedishCodeEncoding))
                 {
-                    // The header has eight columns and a trailing ';', but each row writes seven
-                    // fields.
+                    // The header has a trailing ';'. A proposal carries no akid, so that field is
+                    // written empty.
                     sw.WriteLine("ar_lan;ar_foretag;objektnr;akid;atgard;ar;gallring_gr;distrikt_;");
                     foreach (var standRecordEntry in StandRecords)
                     {
@@ -303,6 +302,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                                 standRecord.AreaLevel2 + ";"
                                 + standRecord.AreaLevel3 + ";"
                                 + standRecord.StandId + ";"
+                                + ";"
                                 + trmt.TrmtCode + ";"
                                 + trmt.Year + ";"
                                 + trmt.ThinGrade.EmptyIfNullorZero() + ";"

@@ -70,10 +70,9 @@ namespace Lantenia.DataToHeureka.BusinessLayer {
 		}
 
 		public override int GetHashCode() {
-			// The hash comes from UniqueId, which includes Fastid. Two records that are equal but
-			// have different Fastid values can then hash differently, so change Equals and this
-			// together.
-			return UniqueId.GetHashCode();
+			// The hash comes from the same values as Equals, so equal records hash alike; change
+			// Equals and this together.
+			return Tuple.Create(AreaLevel2, AreaLevel3, AvdNr, AvdNrDel, Layer).GetHashCode();
 		}
 
 
@@ -216,10 +215,10 @@ namespace Lantenia.DataToHeureka.BusinessLayer {
 		public string SKSManagementClass {
 			get => sksManagementClass;
 			set {
-				// The value "2" is stored as "2.1". Malklass only changes when the stored text
+				// The value "2" is stored as "2.1". Malklass only changes when the given text
 				// parses as MalKlassEnum. Otherwise it keeps its earlier value.
 				sksManagementClass = value == "2" ? "2.1" : value;
-				if (Enum.TryParse(sksManagementClass, out MalKlassEnum manClass)) {
+				if (Enum.TryParse(value, out MalKlassEnum manClass)) {
 					Malklass = manClass;
 				}
 			}
