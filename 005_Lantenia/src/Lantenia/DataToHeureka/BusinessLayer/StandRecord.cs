@@ -596,11 +596,10 @@ namespace Lantenia.DataToHeureka.BusinessLayer {
 		}
 
 		private string GetStandIdString() {
-			// Fastid is a long that is cast to int, so values above int.MaxValue wrap in the key.
-			return GetStandIdString((int)Fastid, AreaLevel3, AvdNr, AvdNrDel);
+			return GetStandIdString(Fastid, AreaLevel3, AvdNr, AvdNrDel);
 		}
 
-		public static string GetStandIdString(int fastid, string areaLevel3, int avdnr, int avdnrdel) {
+		public static string GetStandIdString(long fastid, string areaLevel3, int avdnr, int avdnrdel) {
 			// The key has the form Fastid padded to 12 digits, AreaLevel3 padded to 4, AvdNr
 			// padded to 5, then AvdNrDel. For example 42, "7", 3, 1 gives
 			// "000000000042.0007.00003.1". Longer values are not cut. A null areaLevel3 throws.

@@ -212,7 +212,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer.DbQueires
                                          atgard.PRIORITET, 
                                          atgardsk.GRUPPERING, 
                                          UniqueId =
-                          StandRecord.GetStandIdString((int)atgard.FASTID, atgard.SKIFTENR.ToString(), (int)atgard.AVDNR, (int)atgard.AVDNRDEL)
+                          StandRecord.GetStandIdString(atgard.FASTID, atgard.SKIFTENR.ToString(), (int)atgard.AVDNR, (int)atgard.AVDNRDEL)
                                      }).ToList();
 
             // Taken from the clock at run time, so the same data can match different stand keys

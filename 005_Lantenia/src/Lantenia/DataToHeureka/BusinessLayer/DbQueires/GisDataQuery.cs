@@ -46,7 +46,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer.DbQueires
             }
 
             var features = this.session.Query<pcskYtor_FEA>().ToList()
-                .ToLookup(f => StandRecord.GetStandIdString((int)f.FastId, f.Skifte.ToString(), (int)f.AvdNr, (int)f.AvdNrDel));
+                .ToLookup(f => StandRecord.GetStandIdString(f.FastId, f.Skifte.ToString(), (int)f.AvdNr, (int)f.AvdNrDel));
             var geometries = this.session.Query<pcskYtor_GEO>().ToList().ToDictionary(g => g.UID);
             this.standRegisterManager.Geometries = new Dictionary<long, CytenorGeometry>();
 
@@ -54,7 +54,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer.DbQueires
             for (int i = 0; i < avdRows.Count; i++)
             {
                 var key = avdRows[i].CompositeField1;
-                var standId = StandRecord.GetStandIdString((int)key.FASTID, key.SKIFTENR.ToString(), key.StandNumber, key.StandPartNumber);
+                var standId = StandRecord.GetStandIdString(key.FASTID, key.SKIFTENR.ToString(), key.StandNumber, key.StandPartNumber);
                 StandRecord stand;
                 if (stands.TryGetValue(standId, out stand))
                 {
