@@ -254,7 +254,7 @@ namespace DevExpress.XtraEditors.Controls
 
         public int Add(object value)
         {
-            return Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value));
+            return base.Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value));
         }
 
         public int Add(object value, bool isChecked)
