@@ -426,7 +426,7 @@ INSERT INTO ttkGISLayerSQL VALUES ('Ytor', 5, '+init=epsg:3006 +proj=utm +zone=3
         /// the control handles the press (a window message sent to the control leaves it at None).
         /// The release goes to the form when the press has removed the control.
         /// </summary>
-        private static void Click(Control target, MouseButtons button)
+        internal static void Click(Control target, MouseButtons button)
         {
             Form form = target.FindForm();
             IntPtr display = XOpenDisplay(IntPtr.Zero);

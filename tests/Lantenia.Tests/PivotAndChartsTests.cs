@@ -6,7 +6,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
 using DevExpress.XtraCharts;
+using DevExpress.XtraEditors;
 using DevExpress.XtraPivotGrid;
 using Lantenia.Common.Controllers;
 using Lantenia.Common.IO;
@@ -205,7 +207,8 @@ namespace Lantenia.Tests
         [InlineData(AggregateFunction.Maximum, 3.0)]
         [InlineData(AggregateFunction.Average, 2.0)]
         [InlineData(AggregateFunction.Count, 2.0)]
-        public void ChartSummarisesEachArgumentByTheReportsAggregateFunction(AggregateFunction function, double expected)
+        [InlineData(null, 3.0)]
+        public void ChartSummarisesEachArgumentByTheReportsAggregateFunction(AggregateFunction? function, double expected)
         {
             var definition = new ChartControlReportDefinition
             {
@@ -216,6 +219,83 @@ namespace Lantenia.Tests
             using (var chart = new CustomChartControl<Row>(definition, rows))
             {
                 Assert.Equal(expected, chart.Series[0].Points.Single().Values[0]);
+            }
+        }
+
+        private static void ChooseFromChartMenu(CustomChartControl<Row> chart, string text)
+        {
+            MainFormTests.Click(chart, MouseButtons.Right);
+            var change = (ToolStripMenuItem)Member<PopupMenu>(chart, "_rightClickMenu").MenuStrip.Items[0];
+            change.ShowDropDown();
+            change.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
+        }
+
+        [Fact]
+        public void ResetAfterFullStackedBarGivesTheDefaultViewItsYAxisBack()
+        {
+            var definition = new ChartControlReportDefinition
+            {
+                Name = "r", XvarName = "Area", YvarNames = new List<string> { "Value" }, ScaleType = ScaleType.Qualitative,
+                DefaultView = ViewType.Bar, AllowedViews = new HashSet<ViewType> { ViewType.Bar, ViewType.FullStackedBar }
+            };
+            using (var form = new Form())
+            {
+                var chart = new CustomChartControl<Row>(definition, new BindingList<Row> { new Row { Area = "A", Value = 5 } }) { Dock = DockStyle.Fill };
+                form.Controls.Add(chart);
+                form.Show();
+                Application.DoEvents();
+
+                ChooseFromChartMenu(chart, "FullStackedBar");
+                ChooseFromChartMenu(chart, "Reset chart");
+
+                var axisY = ((XYDiagram)chart.Diagram).AxisY;
+                Assert.Equal("{V:N0}", axisY.Label.TextPattern);
+                Assert.Null(axisY.WholeRange.MaxValue);
+            }
+        }
+
+        [Fact]
+        public void ViewPickedFromAListSetAfterLoadIsReported()
+        {
+            using (var form = new Form())
+            {
+                var selector = new TableViewSelectorControl { Dock = DockStyle.Top };
+                selector.SetSelectViewComboBoxField(new[] { "a" });
+                form.Controls.Add(selector);
+                form.Show();
+                Application.DoEvents();
+                int raised = 0;
+                selector.SelectedTableViewChanged += (s, e) => raised++;
+
+                selector.SetSelectViewComboBoxField(new[] { "a", "b", "c" });
+                Descendants(selector).OfType<ComboBoxEdit>().Single().SelectedIndex = 2;
+
+                Assert.Equal(1, raised);
+                Assert.Equal(2, selector.SelectedIndex);
+            }
+        }
+
+        private class FormattingPanes : MultiplePanesControl<Row>
+        {
+            public FormattingPanes() : base(new List<IPivotGridChartReportDefinition> { AreaValueReport() }, 1, 1, "Area", null) { }
+
+            protected override void UpdateChartData(CustomChartWithTableControl<Row> c, IList<Row> data)
+            {
+                c.Data = data.Where(r => r.Area == "B").ToList();
+            }
+        }
+
+        [Fact]
+        public void PanesFormatEachChartsDataAndTakeANullMasterFilterList()
+        {
+            using (var panes = new FormattingPanes())
+            {
+                panes.Data = new List<Row> { new Row { Area = "A", Value = 1 }, new Row { Area = "B", Value = 2 } };
+                Assert.Equal("B", panes.ChartControls[0].Data.Single().Area);
+
+                panes.AreaLevel2Values = new[] { "A", "B" };
+                panes.AreaLevel2Values = null;
+                Assert.False(Member<BarItem>(panes, "groupingCheckItem").Enabled);
             }
         }
 

@@ -132,6 +132,7 @@ namespace Lantenia.GridAndChartControls
         ///<summary>Adding a new dataset to the chart will update it in place. This method make the old chart controls useless. In the case of new report definition or a merge operation then this method must be used.</summary>
         public void AddData(BindingList<T> data)
         {
+            if (_dataBindingList != null) _dataBindingList.ListChanged -= ChartDataSource_ListChanged;
             _dataBindingList = data;
             CustomTitle = ReportName;
 
@@ -140,8 +141,7 @@ namespace Lantenia.GridAndChartControls
             Series.Clear();
             var chartDataSource = data;
             DataSource = chartDataSource;
-            // Each call adds another subscription to the list it is given; the handler does
-            // nothing.
+            // The previous list was unsubscribed above, so only the current list holds the handler.
             chartDataSource.ListChanged += ChartDataSource_ListChanged;
 
             // _yVarNames must hold at least one name; only the first one feeds the main series,
@@ -197,6 +197,8 @@ namespace Lantenia.GridAndChartControls
             {
                 //Ignoring exceptions. This means the user has passed on a bar chart to a report definition that has a line series and vice versa.
             }
+            // The grouped main series is the persistent template, so its filters are cleared first.
+            _mainSeries.DataFilters.Clear();
             if (_filters != null)
             {
                 foreach (var dataFilter in _filters)
@@ -406,7 +408,10 @@ namespace Lantenia.GridAndChartControls
             if (_allowedViews.Count <= 1)
                 return;
             MouseDown += CC_MouseDown;
-            // Every call with more than one allowed view builds a new bar manager and popup menu.
+            // Every call with more than one allowed view builds a new bar manager and popup menu,
+            // so the previous ones are disposed first.
+            if (_rightClickMenu != null) _rightClickMenu.Dispose();
+            if (_barManager != null) _barManager.Dispose();
             _barManager = new BarManager();
             _barManager.Form = this;
             _rightClickMenu = new PopupMenu(_barManager);
@@ -425,9 +430,20 @@ namespace Lantenia.GridAndChartControls
 
         private void ResetChartItem_OnClick(object sender, ItemClickEventArgs e)
         {
-            // Reset only changes the view back; the Y axis text and range stay as the last menu
-            // choice left them.
+            // Reset changes the view back and sets the Y axis text and range for it, as a menu
+            // choice of that view does.
             _mainSeries.ChangeView(_defaultView);
+            if (!(Diagram is SimpleDiagram))
+            {
+                if (_defaultView == ViewType.FullStackedBar)
+                {
+                    ApplyYAxisDecimalCustomText();
+                }
+                else
+                {
+                    ApplyYAxisIntegerCustomText();
+                }
+            }
         }
         private void SubItem_OnClick(object sender, ItemClickEventArgs e)
         {

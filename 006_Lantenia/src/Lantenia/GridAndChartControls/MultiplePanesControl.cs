@@ -224,11 +224,11 @@ namespace Lantenia.GridAndChartControls
         /// </summary>
         public virtual void UpdateChartsDatas()
         {
-            // Every chart receives the same list instance; UpdateChartData is not called from
-            // here, so an override of it has no effect through this path.
+            // Each chart gets its data through UpdateChartData, so an override can format it per
+            // chart.
             foreach (var c in ChartControls)
             {
-                c.Data = Data;
+                UpdateChartData(c, Data);
             }
         }
 
@@ -272,9 +272,8 @@ namespace Lantenia.GridAndChartControls
             set
             {
                 areaLevel2ValueList = value;
-                // Throws when value is null, because BindingList needs a list; the null branch
-                // below is therefore never reached with a null value.
-                this.masterFilterRepository.DataSource = new BindingList<string>(areaLevel2ValueList);
+                // A null value clears the combo's items, since BindingList needs a list.
+                this.masterFilterRepository.DataSource = areaLevel2ValueList == null ? null : new BindingList<string>(areaLevel2ValueList);
 
                 // Hide the controls when only one area level 2
                 // or when we have too many area level 2 to fit the UI

@@ -434,6 +434,7 @@ namespace Lantenia.GridAndChartControls
             // The event flag means "hide the chart", so it is passed straight through as
             // showOnlyTable.
             hideChart = e.BoolArg;
+            chartVisible = !e.BoolArg;
             ShowHideChart(e.BoolArg);
         }
 
@@ -499,9 +500,9 @@ namespace Lantenia.GridAndChartControls
             if (fileName == null) return;
             cvFileDialogDir = fileDialogController.View.Dir;
 
-            // Only lowercase .txt, .csv, .xls and .xlsx are exported; any other extension,
-            // including uppercase ones, writes nothing.
-            string extension = Path.GetExtension(fileName);
+            // Only .txt, .csv, .xls and .xlsx are exported, in any letter case; any other
+            // extension writes nothing.
+            string extension = Path.GetExtension(fileName).ToLowerInvariant();
             if (extension == ".txt")
             {
                 PivotGridControl1.ExportToText(fileName);
@@ -678,6 +679,9 @@ namespace Lantenia.GridAndChartControls
                 {
                     components.Dispose();
                 }
+                // The bar managers are built in code, outside components.
+                barManager.Dispose();
+                if (chartBarManager != null) chartBarManager.Dispose();
             }
             base.Dispose(disposing);
         }

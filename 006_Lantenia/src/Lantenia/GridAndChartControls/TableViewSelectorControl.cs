@@ -50,6 +50,7 @@ namespace Lantenia.GridAndChartControls
 
 			selectFieldsButtonRepositoryitem.DropDownRows = selectFieldsButtonRepositoryitem.Items.Count;
 			this.myComboBoxEdit.Properties.DropDownRows = this.selectFieldsButtonRepositoryitem.DropDownRows;
+			this.myComboBoxEdit.Properties.Items.Assign(this.selectFieldsButtonRepositoryitem.Items);
 		}
 
 
