@@ -57,11 +57,14 @@ namespace Licensing
         internal static Bitmap LoadBitmapResource(string resourceName)
         {
             Stream stm = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
-            // The stream is disposed once the Bitmap is built. Note that GDI+ may need the source
-            // stream to stay open for the bitmap's lifetime.
+            // GDI+ needs a bitmap's source stream for the bitmap's lifetime, so a copy that holds
+            // its own pixels is returned and the stream is disposed.
             try
             {
-                return new Bitmap(stm);
+                using (Bitmap source = new Bitmap(stm))
+                {
+                    return new Bitmap(source);
+                }
             }
             finally
             {
