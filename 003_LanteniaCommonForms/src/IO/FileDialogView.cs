@@ -189,6 +189,8 @@ namespace Lantenia.Common.Forms.IO
             #region Results
 
             var result = dlg.ShowDialog();
+            // The chosen file name stays readable after the dialog is freed.
+            dlg.Dispose();
 
             if (result == DialogResult.OK || result == DialogResult.Yes)
             {
