@@ -111,7 +111,8 @@ namespace DevExpress.Xpo
                 return;
             }
 
-            dataLayer.Dispose();
+            // As in XPO, the data layer is closed only when it is among the objects handed in to
+            // dispose on disconnect.
             dataLayer = null;
             foreach (var item in disposeOnDisconnect)
             {
