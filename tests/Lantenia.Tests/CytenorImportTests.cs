@@ -12,7 +12,7 @@ namespace Lantenia.Tests
 {
     /// <summary>
     /// Opening a CyteNor database: CytenorDataImporter reads stands, treatments and stand polygons
-    /// from a SQLite file through the XPO stand-in and the persistent classes of 001.
+    /// from a SQLite file through the XPO stand-in and the persistent classes of GarsaLio.SkogData.
     /// </summary>
     public class CytenorImportTests : IDisposable
     {

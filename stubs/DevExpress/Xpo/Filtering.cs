@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.Data.Filtering. The persistent classes of 001 import this namespace but
+// Stand-in for DevExpress.Data.Filtering. The persistent classes of GarsaLio.SkogData import this namespace but
 // build no criteria; queries go through XPQuery<T> (LINQ) instead.
 namespace DevExpress.Data.Filtering
 {

@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.Xpo.XPLiteObject: the base of the persistent classes in 001, built by a
+// Stand-in for DevExpress.Xpo.XPLiteObject: the base of the persistent classes in GarsaLio.SkogData, built by a
 // Session through the (Session) constructor; SetPropertyValue stores a new value and tells whether
 // it changed.
 using System.Collections.Generic;

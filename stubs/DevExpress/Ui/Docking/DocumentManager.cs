@@ -400,7 +400,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             Items = new DocumentGroupItemCollection();
         }
 
-        // Added for MainForm (004), whose designer code brackets the group in BeginInit/EndInit.
+        // Added for MainForm, whose designer code brackets the group in BeginInit/EndInit.
         public void BeginInit() { }
 
         public void EndInit() { }

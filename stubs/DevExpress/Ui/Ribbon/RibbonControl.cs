@@ -595,6 +595,6 @@ namespace DevExpress.XtraBars.Ribbon
 
 namespace DevExpress.XtraBars.Ribbon.ViewInfo
 {
-    /// <summary>003's MRU imports this namespace and uses nothing in it; this type keeps it.</summary>
+    /// <summary>The common forms' MRU imports this namespace and uses nothing in it; this type keeps it.</summary>
     public enum RibbonHitTest { None, PageHeader, PageGroup, Item, ApplicationButton }
 }

@@ -663,7 +663,7 @@ namespace DevExpress.XtraBars
 
 namespace DevExpress.XtraBars.ViewInfo
 {
-    /// <summary>003's MRU imports this namespace and uses nothing in it; this type keeps it.</summary>
+    /// <summary>The common forms' MRU imports this namespace and uses nothing in it; this type keeps it.</summary>
     public class BarLinkViewInfo
     {
     }
