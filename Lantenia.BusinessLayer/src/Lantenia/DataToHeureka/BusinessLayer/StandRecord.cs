@@ -231,7 +231,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer {
 				huKlass = value;
 				// The enum field only changes when the text parses, case-insensitively. Text that
 				// does not parse stays in huKlass while Huggningklass keeps its old value.
-				SetHuGgniNGklass(value);
+				SetHuggningklass(value);
 			}
 		}
 
@@ -242,12 +242,12 @@ namespace Lantenia.DataToHeureka.BusinessLayer {
 			set {
 				// Null turns into "" and does not parse, so setting null leaves the enum as it
 				// was. huKlass is then rebuilt from the stored enum, not from the value passed in.
-				SetHuGgniNGklass(value.ToString());
+				SetHuggningklass(value.ToString());
 				huKlass = huggningklass.ToString();
 			}
 		}
 
-		private void SetHuGgniNGklass(string value) {
+		private void SetHuggningklass(string value) {
 			if (Enum.TryParse(value, true, out HuggningklassEnum huKlassValue)) {
 				huggningklass = huKlassValue;
 			}
@@ -650,11 +650,11 @@ namespace Lantenia.DataToHeureka.BusinessLayer {
 			// total. If ProdArea is zero they split StandingVolume per unit area instead, so the
 			// unit of the species volumes depends on the area.
 			var volume = TotVolume > 0 ? TotVolume : StandingVolume.GetValueOrDefault();
-			foreach (var v in SpeciesValues) {
+			foreach (var species in SpeciesValues) {
 				// Proportion is multiplied in directly, so shares must already be fractions (see
 				// NormalizeSpeciesProportion). Shares in percent would give volumes 100 times too
 				// large.
-				v.Value.Volume = (float)(v.Value.Proportion * volume);
+				species.Value.Volume = (float)(species.Value.Proportion * volume);
 			}
 			// OtherVolume is every species except Pine, Spruce, Contorta and Birch, which have
 			// their own volume properties. A species added to the enum must be added here too, or
@@ -674,11 +674,11 @@ namespace Lantenia.DataToHeureka.BusinessLayer {
 			HuKlass = HuggningklassEnum.K1.ToString();
 			QuadraticMeanDiameter = 0;
 			MeanHeight = 0;
-			foreach (var speciesCode in SpeciesValues) {
-				speciesCode.Value.Proportion = 0;
-				speciesCode.Value.Dgv = 0;
-				speciesCode.Value.MeanHeight = 0;
-				speciesCode.Value.Volume = 0;
+			foreach (var species in SpeciesValues) {
+				species.Value.Proportion = 0;
+				species.Value.Dgv = 0;
+				species.Value.MeanHeight = 0;
+				species.Value.Volume = 0;
 			}
 			// The flag is ORed in, so earlier adjustments stay recorded. The text is rebuilt right
 			// after, so both stay in step.
@@ -714,9 +714,9 @@ namespace Lantenia.DataToHeureka.BusinessLayer {
 		}
 
 		public void ResetSpeciesHeightsAndDiameters() {
-			foreach (var speciesCode in SpeciesValues) {
-				speciesCode.Value.Dgv = 0;
-				speciesCode.Value.MeanHeight = 0;
+			foreach (var species in SpeciesValues) {
+				species.Value.Dgv = 0;
+				species.Value.MeanHeight = 0;
 			}
 		}
 	}
