@@ -10,18 +10,18 @@ namespace Lantenia.DataToHeureka.BusinessLayer
         /// <summary>
         /// Extension methods to display the number with the desired number of decimals.
         /// </summary>
-        public static string EmptyIfNull(this double? var, int nbDecimals = -1) => var != null ? nbDecimals >= 0 ? Math.Round(var.Value, nbDecimals).ToString() : var.Value.ToString() : string.Empty;
+        public static string EmptyIfNull(this double? value, int nbDecimals = -1) => value != null ? nbDecimals >= 0 ? Math.Round(value.Value, nbDecimals).ToString() : value.Value.ToString() : string.Empty;
         /// <summary>
         /// Extension methods to display the number with the desired number of decimals.
         /// </summary>
-        public static string EmptyIfNull(this int? var) => var != null ? var.ToString() : string.Empty;
+        public static string EmptyIfNull(this int? value) => value != null ? value.ToString() : string.Empty;
         /// <summary>
         /// Extension methods to display the number with the desired number of decimals.
         /// </summary>
-        public static string EmptyIfNullorZero(this int? var) => var != null && var > 0 ? var.ToString() : string.Empty;
+        public static string EmptyIfNullorZero(this int? value) => value != null && value > 0 ? value.ToString() : string.Empty;
         /// <summary>
         /// Extension methods to display the number with the desired number of decimals.
         /// </summary>
-        public static string EmptyIfNull(this float? var, int nbDecimals = -1) => var != null ? nbDecimals >= 0 ? Math.Round((double)var.Value, nbDecimals).ToString() : var.Value.ToString() : string.Empty;
+        public static string EmptyIfNull(this float? value, int nbDecimals = -1) => value != null ? nbDecimals >= 0 ? Math.Round(value.Value, nbDecimals).ToString() : value.Value.ToString() : string.Empty;
     }
 }
