@@ -31,10 +31,10 @@ namespace Lantenia.DataToHeureka.BusinessLayer
             return result;
         }
 
-        public static IFeature GetGeometry(CytenorGeometry obj)
+        public static IFeature GetGeometry(CytenorGeometry geometry)
         {
-            if (obj.Geometry == null) return null;
-            using (Stream stream = new MemoryStream(obj.Geometry))
+            if (geometry.Geometry == null) return null;
+            using (Stream stream = new MemoryStream(geometry.Geometry))
             {
                 BinaryReader br = null;
                 try
@@ -42,7 +42,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                     br = new BinaryReader(stream);
                     // Only shape type 5 is read; any other type, or a null geometry, yields null
                     // and is left out of the feature set.
-                    if (obj.Shapetype == 5)
+                    if (geometry.Shapetype == 5)
                     {
                         // Stored bounding box is read only to advance the stream past it.
                         double[] old_bbox = new double[4];

@@ -52,7 +52,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
 
         protected override bool GetData()
         {
-            bool flag;
+            bool success;
             try
             {
                 // The default XPO session is cleared so that the queries only use the session
@@ -65,13 +65,13 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                     CloseImportSession();
                     CreateSession();
                 }
-                XPQuery<pcskFAST> xpQuery1 = _session.Query<pcskFAST>();
-                XPQuery<ForestStand> xpQuery2 = _session.Query<ForestStand>();
+                XPQuery<pcskFAST> fastQuery = _session.Query<pcskFAST>();
+                XPQuery<ForestStand> standQuery = _session.Query<ForestStand>();
                 // Stand and geometry queries share this AGOSLAG == 1 filter, so geometries are
                 // read only for the same set of stands.
-                var source = xpQuery2.Where(c => c.AGOSLAG == 1);
+                var source = standQuery.Where(c => c.AGOSLAG == 1);
                 
-                StandDataQuery standDataQuery = new StandDataQuery(StandRegisterManager, xpQuery1, source, _session);
+                StandDataQuery standDataQuery = new StandDataQuery(StandRegisterManager, fastQuery, source, _session);
                 standDataQuery.OnProgressChanged += new EventHandler<ProgressChangedEventArgs>(NotifyProgressChangedEvent);
                 standDataQuery.RunQuery();
                 // The treatment query runs after the stand query and before the geometry query;
@@ -86,21 +86,21 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                 ProjectionInfo projection = ProjectionInfo.FromProj4String(new ProjectionInfoQuery(_session).RunQuery()["EPSG:3006"].Item2, null, -1);
                 projection = KnownCoordinateSystems.Projected.NationalGridsSweden.SWEREF99TM;
                 FeatureSet.Projection = projection;
-                flag = true;
+                success = true;
             }
             catch (Exception ex)
             {
                 // Failures are reported as an error message and the method returns false instead
                 // of throwing.
                 StandRegisterManager_OnMessage(this, new MessageEventArgs(ex.Message, "CytenorImport.CytenorDataImporter.GetData", MessageType.Error, null));
-                flag = false;
+                success = false;
             }
             finally
             {
                 if (_session != null)
                     _session.Disconnect();
             }
-            return flag;
+            return success;
         }
     }
 }
