@@ -386,9 +386,8 @@ namespace Lantenia.DataToHeureka.BusinessLayer
 
         private void CalculateMeanHeight(StandRecord calculateStand, bool useVgvAsLimit = true)
         {
-            double bh, v, h50, d, dgv, sib;
+            double h50;
             double tMaxHeight = Math.Min(calculateStand.MeanHeight ?? 0, 40);
-            double vVal = calculateStand.StandingVolume ?? 0;
             // The higher of the converted and management site index drives the curve-based
             // branches.
             double siMax = Math.Max(_siteIndex, _siteIndex_CorrIndicies);
@@ -409,24 +408,21 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                 {
                     // Birch
                     tMaxHeight = SiteIndexEquations.GetHeight(SiteIndexEquationSpecies.Birch, calculateStand.SiteIndex, t);
-                    bh = 0.9 * tMaxHeight;
-                    calculateStand.MeanHeightCalc = bh;
+                    calculateStand.MeanHeightCalc = 0.9 * tMaxHeight;
                 }
                 else if (_speciesIndexStringCode == ForestInventory.StringResources.ReadString(15772) ||
                          calculateStand.SiteIndexSpecies == ForestInventory.StringResources.ReadString(15769))
                 {
                     // Pine
                     h50 = SiteIndexEquations.GetHeight(SiteIndexEquationSpecies.Pine, siMax, t);
-                    v = 0.9 * h50;
-                    calculateStand.MeanHeightCalc = v;
+                    calculateStand.MeanHeightCalc = 0.9 * h50;
                 }
                 else if (_speciesIndexStringCode == ForestInventory.StringResources.ReadString(15778) ||
                          calculateStand.SiteIndexSpecies == ForestInventory.StringResources.ReadString(15775))
                 {
                     // Spruce
                     h50 = SiteIndexEquations.GetHeight(SiteIndexEquationSpecies.Spruce, siMax, t);
-                    d = 0.9 * h50;
-                    calculateStand.MeanHeightCalc = d;
+                    calculateStand.MeanHeightCalc = 0.9 * h50;
                 }
 
                 //
@@ -534,7 +530,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                         // Height will then be set to 7
                         if ((standRecord.MeanHeight ?? 0) >= 7)
                         {
-                            standRecord.MeanHeight = (double?)7.0;
+                            standRecord.MeanHeight = 7.0;
                         }
                         return;
                     }
@@ -614,7 +610,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
 
             // Above age 50, a stem count more than twice that curve is replaced by the curve
             // value.
-            if (calcStand.MeanAge > 50 && ((double) (calcStand.StemCount ?? 0)) > 2*(500 + 6000/(1 + Math.Exp((calcStand.MeanAge - 20)*0.045))))
+            if (calcStand.MeanAge > 50 && (calcStand.StemCount ?? 0) > 2*(500 + 6000/(1 + Math.Exp((calcStand.MeanAge - 20)*0.045))))
             {
                 calcStand.StemCount = (int) (500 + 6000/(1 + Math.Exp((calcStand.MeanAge - 20)*0.045)));
                 calcStand.DataAdjusted |= DataAdjustedInfoCode.StemsCalculated;
@@ -638,7 +634,6 @@ namespace Lantenia.DataToHeureka.BusinessLayer
             var v = standRecord.StandingVolume ?? 0;
             var si = _siteIndex;
             var g = standRecord.BasalArea ?? 0;
-            var n = standRecord.StemCount ?? 0;
             var dgv = standRecord.QuadraticMeanDiameter ?? 0;
 
             // logaritm raknare
