@@ -24,12 +24,12 @@ namespace Lantenia.DataToHeureka.BusinessLayer.HeightFunctions {
         {
             // Birch site index is referenced at age 50, the other species at age 100; siteIndex is
             // read as the height reached at that age.
-            int standAge = species == SiteIndexEquationSpecies.Birch ? 50 : 100;
+            int referenceAge = species == SiteIndexEquationSpecies.Birch ? 50 : 100;
 
             // Exact inverse function of H100=f(S, A) [derived as rowvector1]
             double a1 = siteIndex;
             double c = _cs[(int)species] / Math.Pow(_ph0s[(int)species], _deltas[(int)species]);
-            double dsq = (a1 - c) * (a1 - c) + 4 * _cs[(int)species] * a1 / Math.Pow(standAge, _deltas[(int)species]);
+            double dsq = (a1 - c) * (a1 - c) + 4 * _cs[(int)species] * a1 / Math.Pow(referenceAge, _deltas[(int)species]);
             double d = Math.Sqrt(dsq);
 
             double a2 = a1 + c + d;
@@ -39,8 +39,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer.HeightFunctions {
             double b1 = 2 + 4 * _cs[(int)species] / (Math.Pow(a11, _deltas[(int)species]) * (a1 - c + d));
             // The bias correction is added after the inversion, so only the species at index 2
             // gets the extra 1.3.
-            double theHeight = a2 / b1 + _biasCorrections[(int)species];
-            return theHeight;
+            return a2 / b1 + _biasCorrections[(int)species];
         }
     }
 
