@@ -337,7 +337,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
         {
             // The stratifiedSample flag selects which area is summed: the area each sampled stand
             // represents, or else the stand's own productive area.
-            Func<StandRecord, double> saggregateFunction = sr => stratifiedSample ? sr.ReprProdArea : sr.ProdArea;
+            Func<StandRecord, double> aggregateFunction = sr => stratifiedSample ? sr.ReprProdArea : sr.ProdArea;
             // A null layer counts as 0, so unlayered stands are included along with layer 0 and 1.
             var query = StandRecords.Values.Where(sr => sr.Layer.GetValueOrDefault() <= 1)
                 .GroupBy(sr => new { sr.AgeClass, sr.AreaLevel2, sr.Huggningklass, sr.Malklass })
@@ -348,7 +348,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer
                     areaLevel2 = group.Min(sr => sr.AreaLevel2),
                     huClass = group.Min(sr => sr.Huggningklass),
                     malKlass = group.Min(sr => sr.Malklass),
-                    prodarea = group.Sum(saggregateFunction),
+                    prodarea = group.Sum(aggregateFunction),
                     totvol = group.Sum(sr => sr.TotVolume),
                     pineVol = group.Sum(sr => sr.PineVolume),
                     spruceVol = group.Sum(sr => sr.SpruceVolume),

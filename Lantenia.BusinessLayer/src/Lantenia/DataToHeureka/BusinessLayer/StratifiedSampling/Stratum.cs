@@ -82,7 +82,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer.StratifiedSampling
             {
                 // Each draw replaces the sample, so the best seed is drawn again to leave its
                 // sample on the stands.
-                var sumVolOfSampleBest = GetSumVolOfSample(allStands, seedForBestSample);
+                GetSumVolOfSample(allStands, seedForBestSample);
             }
         }
 
@@ -130,21 +130,21 @@ namespace Lantenia.DataToHeureka.BusinessLayer.StratifiedSampling
             // only ends if enough unpicked stands remain and ProdArea is above 0.
             while (AreaOfSampleStands / ProdArea < _sampleSize ||
                 SampleStands.Count < _minNumberOfStandsPerStrata ||
-                ((double)numberOfStandsInSample / (double)_nbStands) < _sampleSize)
+                ((double)numberOfStandsInSample / _nbStands) < _sampleSize)
             {
                 var rand = instanceRand.NextDouble();
                 foreach (var s in standsPropDict)
                 {
-                    var strand = standsDict[s.Key];
+                    var stand = standsDict[s.Key];
 
                     // ReprProdArea of 0 marks a stand not yet picked; an already picked stand
                     // passes the draw to the next unpicked one further along the scale.
-                    if (strand.ReprProdArea == 0 && rand <= s.Value)
+                    if (stand.ReprProdArea == 0 && rand <= s.Value)
                     {
-                        strand.ReprProdArea = 1;
-                        AreaOfSampleStands += strand.ProdArea;
+                        stand.ReprProdArea = 1;
+                        AreaOfSampleStands += stand.ProdArea;
                         numberOfStandsInSample++;
-                        SampleStands.Add(strand);
+                        SampleStands.Add(stand);
                         break;
                     }
 
