@@ -212,7 +212,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer.DbQueires
                                          atgard.PRIORITET, 
                                          atgardsk.GRUPPERING, 
                                          UniqueId =
-                          StandRecord.GetStandIdString(atgard.FASTID, atgard.SKIFTENR.ToString(), (int)atgard.AVDNR, (int)atgard.AVDNRDEL)
+                          StandRecord.GetStandIdString(atgard.FASTID, atgard.SKIFTENR.ToString(), atgard.AVDNR, atgard.AVDNRDEL)
                                      }).ToList();
 
             // Taken from the clock at run time, so the same data can match different stand keys
@@ -237,7 +237,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer.DbQueires
                 // Codes absent from the map, such as 01, 02, 12 or 19, produce no proposal.
                 // Literals with a leading zero are ordinary decimal in C#, so 016384 is 16384 and
                 // 0512 is 512.
-                if (!_atgardDictionary.TryGetValue((int)row.ATGARD, out heurekaAtgardskod))
+                if (!_atgardDictionary.TryGetValue(row.ATGARD, out heurekaAtgardskod))
                 {
                     continue;
                 }
@@ -247,7 +247,7 @@ namespace Lantenia.DataToHeureka.BusinessLayer.DbQueires
                 // falls back to the priority.
                 if (row.ATGAR > 2000)
                 {
-                    year = (int)row.ATGAR;
+                    year = row.ATGAR;
                 }
                 else
                 {
