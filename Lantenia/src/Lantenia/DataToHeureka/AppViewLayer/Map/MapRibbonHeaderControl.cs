@@ -233,8 +233,8 @@ namespace Lantenia.DataToHeureka.AppViewLayer.Map
         {
             var item = sender as MenuContainerItem;
             BarItem pageBarItem = GetBarItem(item.Key);
-            string s = e.PropertyName;
-            if (s == MenuContainerItem.PropertyImageName)
+            string propertyName = e.PropertyName;
+            if (propertyName == MenuContainerItem.PropertyImageName)
             {
                 pageBarItem.LargeGlyph = item.LargeImage;
             }
@@ -312,13 +312,13 @@ namespace Lantenia.DataToHeureka.AppViewLayer.Map
                 return;
             }
 
-            string s = e.PropertyName;
-            if (s == RootItem.PropertyCaptionName)
+            string propertyName = e.PropertyName;
+            if (propertyName == RootItem.PropertyCaptionName)
             {
                 ribbonPage.Text = item.Caption;
             }
 
-            if (s == MenuContainerItem.PropertyVisibleName)
+            if (propertyName == MenuContainerItem.PropertyVisibleName)
             {
                 ribbonPage.Visible = item.Visible;
             }
@@ -689,9 +689,9 @@ namespace Lantenia.DataToHeureka.AppViewLayer.Map
             // The full name includes the version and public key token, so only items recorded by
             // this exact assembly identity are removed. Root items were never recorded and their
             // pages stay.
-            string s = Assembly.GetCallingAssembly().FullName;
+            string callerAssemblyName = Assembly.GetCallingAssembly().FullName;
             foreach (
-                var headerItem in m_HeaderItems.Where(m => m.Value.AssemblyName == s).ToArray())
+                var headerItem in m_HeaderItems.Where(m => m.Value.AssemblyName == callerAssemblyName).ToArray())
             {
                 Remove(headerItem.Key);
             }
