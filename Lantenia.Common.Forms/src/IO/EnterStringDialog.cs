@@ -58,7 +58,7 @@ namespace Lantenia.Common.Forms.IO
 
         private void textEdit1LostFocus(object sender, EventArgs e)
         {
-            bool flag = this.simpleButton1.Focus();
+            this.simpleButton1.Focus();
         }
 
         protected override void Dispose(bool disposing)
