@@ -34,13 +34,13 @@ namespace Lantenia.GridAndChartControls
 		PopupMenu popupMenu1;
 		BarButtonItem CopyToClipboard;
 		BarButtonItem ExportToFile;
-		private string sDec; 
+		private string decimalSeparator; 
 		private Lantenia.Common.Controllers.FileDialogController fileDialogController;
 		private string dir;
 		public PropertyGridControlBase()
 		{
 			// The current culture's decimal separator is read once, when the control is built.
-			this.sDec = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+			this.decimalSeparator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 			// The modified-value font takes the current record-value font with the default style,
 			// so edited values are not drawn bold.
 			this.Appearance.ModifiedRecordValue.Font = new Font(this.ViewInfo.PaintAppearance.RecordValue.GetFont(), DefaultFont.Style);
