@@ -791,7 +791,7 @@ namespace Lantenia.DataToHeureka.AppViewLayer
 
                 // The extension is normalised for comparison: "D:\data\Stands.ABC" gives ".ABC",
                 // then "ABC", then "abc"; a name without extension gives an empty string.
-                string txt = Path.GetExtension(this.EvistaFileName).Replace(".", "").ToLower();
+                string extension = Path.GetExtension(this.EvistaFileName).Replace(".", "").ToLower();
 
                 // Extensions that select CytenorDataImporter; the two compared in the if below
                 // select HeurekaCsvImporter instead.
@@ -806,11 +806,11 @@ namespace Lantenia.DataToHeureka.AppViewLayer
 
                 // The chosen importer receives the file name and the trial limit, which is null
                 // outside trial mode.
-                if (txt == StringTable.ReadEncodedString(1069) || txt == StringTable.ReadEncodedString(1076))
+                if (extension == StringTable.ReadEncodedString(1069) || extension == StringTable.ReadEncodedString(1076))
                 {
                     this.dataImporter = new HeurekaCsvImporter(this.EvistaFileName, this.nbOfRecordsLimitWhenTrial);
                 }
-                else if (sqliteFileTypes.Contains(txt))
+                else if (sqliteFileTypes.Contains(extension))
                 {
                     // CyteNor database.
                     this.dataImporter = new CytenorDataImporter(this.EvistaFileName, this.nbOfRecordsLimitWhenTrial);
@@ -819,7 +819,7 @@ namespace Lantenia.DataToHeureka.AppViewLayer
                 {
                     // For an unsupported extension only a message is shown; dataImporter and the
                     // views keep what the previous read left.
-                    DialogResult dr = XtraMessageBox.Show(StringTable.ReadEncodedString(1149));
+                    XtraMessageBox.Show(StringTable.ReadEncodedString(1149));
                     return;
                 }
 
@@ -1088,8 +1088,7 @@ namespace Lantenia.DataToHeureka.AppViewLayer
                 // Choosing the language already in use does nothing, so no restart prompt appears.
                 if (!this.initLanguage.Equals(value))
                 {
-                    // Take next step.
-                    this.CurrentLanguage_Step_4(value, true);
+                    this.ChangeLanguageAndOfferRestart(value, true);
                 }
             }
         }
@@ -1126,10 +1125,10 @@ namespace Lantenia.DataToHeureka.AppViewLayer
         /// </summary>
         /// <param name="value">The new value for current language.</param>
         /// <param name="promptUser">True if user should be asked.</param>
-        private void CurrentLanguage_Step_4(LanguageEnum value, bool promptUser = false)
+        private void ChangeLanguageAndOfferRestart(LanguageEnum value, bool promptUser = false)
         {
             // Store the new lang as current.
-            this.CurrentLanguage_Step_2(value);
+            this.StoreLanguage(value);
 
             // Defaults to No, so without a prompt the test below depends only on promptUser being
             // false.
@@ -1149,7 +1148,7 @@ namespace Lantenia.DataToHeureka.AppViewLayer
             // Restarts when no prompt was requested or the user answered Yes.
             if (!promptUser || result == DialogResult.Yes)
             {
-                // Uses the setting just saved by CurrentLanguage_Step_2, so the thread culture
+                // Uses the setting just saved by StoreLanguage, so the thread culture
                 // matches the new language before the restart.
                 System.Globalization.CultureInfo externalCi =
                     LanguageHelpers.GetCultureInfo(Properties.Settings.Default.Language);
@@ -1165,7 +1164,7 @@ namespace Lantenia.DataToHeureka.AppViewLayer
         /// Initialize the current language for the application.
         /// </summary>
         /// <param name="value">The new value for current language.</param>
-        private void CurrentLanguage_Step_2(LanguageEnum value)
+        private void StoreLanguage(LanguageEnum value)
         {
             // Store the new lang as current.
             Properties.Settings.Default.Language = value;
