@@ -4,7 +4,7 @@
  * LabelPressed event and loads the stored entries. The item type chosen there decides which
  * storage file every later load and save uses. AddItem, RemoveItem and RemoveAllItems change the
  * list and then rewrite the whole file, and presses on an item are passed to subscribers of
- * LabelClicked2.
+ * RecentItemLabelClicked.
  */
 using System;
 using System.Drawing;
@@ -44,7 +44,7 @@ namespace Lantenia.Common.Forms.BackStageViewControls
 
         // Custom events
         public event EventHandler<MouseEventArgs> LabelClicked;
-        public event EventHandler<RecentItemEventArgs> LabelClicked2; 
+        public event EventHandler<RecentItemEventArgs> RecentItemLabelClicked; 
         public event EventHandler<RecentItemEventArgs> LabelPressed;
 
         public MRU(MRU.MruItemType mruItemType, RecentItemControl control, RecentPanelBase recentFilesPanel, Image iChecked, Image iUnchecked, Image glyph, bool indexedList, bool showDescription)
@@ -94,7 +94,7 @@ namespace Lantenia.Common.Forms.BackStageViewControls
         {
             // Copying the delegate to a local means a subscriber removed between the null check
             // and the call cannot cause a call on null.
-            EventHandler<RecentItemEventArgs> handler = LabelClicked2;
+            EventHandler<RecentItemEventArgs> handler = RecentItemLabelClicked;
             if (handler != null)
                 handler(labelTag, e);
         }
@@ -104,8 +104,8 @@ namespace Lantenia.Common.Forms.BackStageViewControls
         // Initialise the MRU item list
         public void InitMostRecentItems()
         {
-            string text = _mruItemType == MruItemType.File ? MruFilesFileName : MruFoldersFileName;
-            string mruFileName = Path.Combine(Application.UserAppDataPath, text);
+            string storageFileName = _mruItemType == MruItemType.File ? MruFilesFileName : MruFoldersFileName;
+            string mruFileName = Path.Combine(Application.UserAppDataPath, storageFileName);
 
 
             // Use the MruFilesList class to load the list of MRU files
@@ -160,12 +160,12 @@ namespace Lantenia.Common.Forms.BackStageViewControls
             // changed even when the stored copy does not.
             try
             {
-                string text = _mruItemType == MruItemType.File ? MruFilesFileName : MruFoldersFileName;
-                text = Path.Combine(Application.UserAppDataPath, text);
+                string storageFileName = _mruItemType == MruItemType.File ? MruFilesFileName : MruFoldersFileName;
+                storageFileName = Path.Combine(Application.UserAppDataPath, storageFileName);
 
                 // CreateText overwrites any existing file, so after a successful save the file
                 // holds exactly the current list, one "item,checked" line per entry in list order.
-                StreamWriter sw = File.CreateText(text);
+                StreamWriter sw = File.CreateText(storageFileName);
 
                 for (int index = 0; index < MruItemList.Count; index++)
                 {

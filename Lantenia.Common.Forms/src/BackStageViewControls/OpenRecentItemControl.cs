@@ -1,7 +1,7 @@
 /*
  * Shows a recent-files list inside a backstage view and turns clicks on it into events for the
  * host. The constructor hands recentItemControl1 and the recent-files tab panel to an MRU and
- * hooks its LabelClicked2. A left click raises OnMruFileListLabelClicked at once and hides the
+ * hooks its RecentItemLabelClicked. A left click raises OnMruFileListLabelClicked at once and hides the
  * backstage content. A right click stores the clicked string in _selectedItem and shows a menu
  * whose open and remove commands use that stored value. The "this PC" label raises
  * ThisPCLabel_Clicked instead.
@@ -38,7 +38,7 @@ namespace Lantenia.Common.Forms.BackStageViewControls
             if (glyph == null)
                 glyph = imageCollection1.Images[0];
             this.MruFiles = new MRU(MRU.MruItemType.File, this.recentItemControl1, this.recentFilesTabItem.TabPanel, mruFileList_LargeImage, mruFileList_SmallImage, glyph, false, true);
-            this.MruFiles.LabelClicked2 += (mruFileList_LabelClicked);
+            this.MruFiles.RecentItemLabelClicked += (mruFileList_LabelClicked);
 
             setupContextMenu();
         }

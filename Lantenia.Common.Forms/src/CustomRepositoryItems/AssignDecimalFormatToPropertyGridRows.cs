@@ -76,9 +76,9 @@ namespace Lantenia.Common.Forms.CustomRepositoryItems
         {
             if (propName.Contains("."))//For nested types
             {
-                var temp = propName.Split(new char[] { '.' }, 2);
+                var nameParts = propName.Split(new char[] { '.' }, 2);
 
-                return GetMemberInfo(src.GetType().GetProperty(temp[0]).GetValue(src), temp[1]);
+                return GetMemberInfo(src.GetType().GetProperty(nameParts[0]).GetValue(src), nameParts[1]);
             }
 
             var memberInfos = src.GetType().GetMember(propName);

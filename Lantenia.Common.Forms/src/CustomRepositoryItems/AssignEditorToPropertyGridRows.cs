@@ -84,10 +84,10 @@ namespace Lantenia.Common.Forms.CustomRepositoryItems
 
             if (propName.Contains("."))//For nested types
             {
-                var temp = propName.Split(new char[] { '.' }, 2);
+                var nameParts = propName.Split(new char[] { '.' }, 2);
 
                 // ReSharper disable once RedundantThisQualifier
-                return AssignEditorToPropertyGridRows.GetMemberInfo(src.GetType().GetProperty(temp[0]).GetValue(src), temp[1]);
+                return AssignEditorToPropertyGridRows.GetMemberInfo(src.GetType().GetProperty(nameParts[0]).GetValue(src), nameParts[1]);
             }
 
             // ReSharper disable once UnusedVariable
